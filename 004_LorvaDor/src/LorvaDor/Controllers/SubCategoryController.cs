@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Mvc;
+using LorvaDor.Models;
+using Microsoft.EntityFrameworkCore;
+
+namespace LorvaDor.Controllers
+{
+    [Area("Admin")]
+    public class SubCategoryController : Controller
+    {
+        readonly LorvaDor.Models.welvonexContext _context = new LorvaDor.Models.welvonexContext();
+        // GET: Admin/SubCategories
+        public async Task<IActionResult> Index()
+        {
+            var lorvaDorcontext = await _context.SubCategory.Include(s => s.Category).Include(s => s.User).ToListAsync();
+            return View();
+        }
+
+        [HttpGet]
+        // GET: Admin/SubCategories/Details/5
+        public async Task<IActionResult> Details(int? id)
+        {
+            if (id == null)
+            {
+                return NotFound();
+            }
+
+            var subCategory = await _context.SubCategory.Include(s => s.Category).Include(s => s.User).FirstOrDefaultAsync(m => m.SubCategoryId == id);
+            if (subCategory == null)
+            {
+                return NotFound();
+            }
+
+            return View();
+        }
+
+        [HttpGet]
+        // GET: Admin/SubCategories/Delete/5
+        public async Task<IActionResult> Delete(int? id)
+        {
+            if (id == null)
+            {
+                return NotFound();
+            }
+
+            var subCategory = await _context.SubCategory.Include(s => s.Category).Include(s => s.User).FirstOrDefaultAsync(m => m.SubCategoryId == id);
+            if (subCategory == null)
+            {
+                return NotFound();
+            }
+
+            return View();
+        }
+
+    }
+}

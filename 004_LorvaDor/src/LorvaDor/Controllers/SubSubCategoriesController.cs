@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Mvc;
+using LorvaDor.Models;
+using Microsoft.EntityFrameworkCore;
+
+namespace LorvaDor.Controllers
+{
+    [Area("Admin")]
+    public class SubSubCategoriesController : Controller
+    {
+        readonly LorvaDor.Models.welvonexContext _context = new LorvaDor.Models.welvonexContext();
+
+        // GET: Admin/SubSubCategories
+        public async Task<IActionResult> Index()
+        {
+            var lorvaDorcontext = await _context.SubSubCategory.Include(s => s.SubCategory).Include(s => s.User).ToListAsync();
+            return View();
+        }
+
+        [HttpGet]
+        // GET: Admin/SubSubCategories/Details/5
+        public async Task<IActionResult> Details(int? id)
+        {
+
+            if (id == null)
+            {
+                return NotFound();
+            }
+
+            var subSubCategory = await _context.SubSubCategory.Include(s => s.SubCategory).Include(s => s.User).FirstOrDefaultAsync(m => m.SubSubCategoryId == id);
+            if (subSubCategory == null)
+            {
+                return NotFound();
+            }
+
+            return View();
+        }
+
+        [HttpGet]
+        // GET: Admin/SubSubCategories/Delete/5
+        public async Task<IActionResult> Delete(int? id)
+        {
+
+            if (id == null)
+            {
+                return NotFound();
+            }
+
+            var subSubCategory = await _context.SubSubCategory.Include(s => s.SubCategory).Include(s => s.User).FirstOrDefaultAsync(m => m.SubSubCategoryId == id);
+            if (subSubCategory == null)
+            {
+                return NotFound();
+            }
+
+            return View(subSubCategory);
+        }
+
+    }
+}
