@@ -1,6 +1,5 @@
 using JalveZo;
 using TalvoNor.DatabaseModels;
-using TalvoNor.RequestModels;
 using TalvoNor.ResponseModel;
 using APUtility.Enum;
 using APUtility.EncryptDecrypt;

@@ -1,9 +1,9 @@
 using JalveZo;
 using TalvoNor.DatabaseModels;
 using TalvoNor.ResponseModel;
-using LantaTor.EncryptDecrypt;
-using LantaTor.Extensions;
-using LantaTor.Enum;
+using APUtility.EncryptDecrypt;
+using APUtility.Extensions;
+using APUtility.Enum;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;

@@ -219,7 +219,7 @@ namespace DalvoVik.Legal
         /// <summary>
         /// Returns whether saving succeeded together with the data for the registration email.
         /// </summary>
-        Task<Tuple<bool, RegistrationEmailSendModel>> SaveAdminAsync(APAdmin.Models.SubAdmin subAdmin);
+        Task<Tuple<bool, RegistrationEmailSendModel>> SaveAdminAsync(LorvaDor.Models.SubAdmin subAdmin);
         Task<List<Registration>> GetRegistrationsSubAdminListAsync();
         Task<SubAdminProfile> GetSubAdminProfileAsync(long id);
         Task<bool> UpdateSubAdminAsync(SubAdminProfile subadminProfile, Registration registration);
@@ -258,11 +258,11 @@ namespace DalvoVik.Legal
         string ListOfCaseCategory();
         string ListOfCaseCategoryParentId(long CategoryId);
         string CaseCategoryDetailById(long CategoryId);
-        List<Industry> ProcessIndustryData(List<Industry> industries);
+        List<TalvoNor.DatabaseModels.Industry> ProcessIndustryData(List<TalvoNor.DatabaseModels.Industry> industries);
         /// <summary>
         /// userId is passed along with the industry list.
         /// </summary>
-        string IndustryData(List<Industry> industries, long userId);
+        string IndustryData(List<TalvoNor.DatabaseModels.Industry> industries, long userId);
 
         /// <summary>
         /// Each dropdown list exists in two forms, for example JudgeDropDown and JudgelistDropDown,

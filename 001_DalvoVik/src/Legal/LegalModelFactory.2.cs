@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using AutoMapper;
-using LantaTor.Enum;
+using APUtility.Enum;
 
 namespace DalvoVik.Legal
 {

@@ -8,8 +8,7 @@ using TalvoNor.ResponseModel;
 using TalvoNor.DatabaseModels;
 using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
-using LantaTor.Constants;
-using LantaTor.EncryptDecrypt;
+using APUtility.EncryptDecrypt;
 
 namespace DalvoVik.Legal
 {

@@ -1,11 +1,9 @@
 using JalveZo;
 using TalvoNor.DatabaseModels;
-using TalvoNor.Models.User;
 using TalvoNor.ResponseModel;
 using APUtility.Enum;
 using APUtility.Extensions;
 using APUtility.StaticMessages;
-using APUtility.UtilityService;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using System;

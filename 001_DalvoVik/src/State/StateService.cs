@@ -1,7 +1,7 @@
 using JalveZo;
 using TalvoNor.DatabaseModels;
 using TalvoNor.ResponseModel;
-using APUtility;
+using StaticMessages = APUtility.StaticMessages;
 using APUtility.Extensions;
 using Microsoft.EntityFrameworkCore;
 using System;

@@ -1,6 +1,7 @@
 using DalvoVik.Legal;
 using JalveZo;
 using TalvoNor.DatabaseModels;
+using static TalvoNor.DatabaseModels.DbEnums;
 using TalvoNor.ResponseModel;
 using TalvoNor.UtilityModel;
 using APUtility.DbQueryModels;

@@ -5,7 +5,7 @@ namespace AspNetCore
     #line hidden
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"8c83528ea0c28f54cf20ce6d947e377e0d670104", @"/Views/Blogs/_ManageBlogList.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"afadda2d523a048fb77b5ee3c174166ddf2c3650", @"/Views/_ViewImports.cshtml")]
-    public class Views_Blogs__ManageBlogList : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<System.Collections.Generic.List<LorvaDor.Models.Blog>>
+    public class Views_Blogs__ManageBlogList : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<System.Collections.Generic.List<TalvoNor.DatabaseModels.Blog>>
     {
         public override async global::System.Threading.Tasks.Task ExecuteAsync()
         {
@@ -166,7 +166,7 @@ WriteAttributeValue("", 733, item.CardImage, 733, 15, false);
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
         public global::Microsoft.AspNetCore.Mvc.Rendering.IJsonHelper Json { get; private set; }
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
-        public global::Microsoft.AspNetCore.Mvc.Rendering.IHtmlHelper<System.Collections.Generic.List<LorvaDor.Models.Blog>> Html { get; private set; }
+        public global::Microsoft.AspNetCore.Mvc.Rendering.IHtmlHelper<System.Collections.Generic.List<TalvoNor.DatabaseModels.Blog>> Html { get; private set; }
     }
 }
 #pragma warning restore 1591

@@ -29,7 +29,7 @@ using LorvaDor.Models;
 #line hidden
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"ecf85b99b4f64518a61d1b03dbb290fdc0b4aa09", @"/Views/Guides/_guidesListing.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"afadda2d523a048fb77b5ee3c174166ddf2c3650", @"/Views/_ViewImports.cshtml")]
-    public class Views_Guides__guidesListing : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<System.Collections.Generic.List<LorvaDor.Models.Guides>>
+    public class Views_Guides__guidesListing : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<System.Collections.Generic.List<TalvoNor.DatabaseModels.Guides>>
     {
         #pragma warning disable 1998
         public override async Task ExecuteAsync()
@@ -617,7 +617,7 @@ WriteAttributeValue("", 14172, item.Status, 14172, 12, false);
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
         public IJsonHelper Json { get; private set; }
         [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
-        public IHtmlHelper<List<LorvaDor.Models.Guides>> Html { get; private set; }
+        public IHtmlHelper<List<TalvoNor.DatabaseModels.Guides>> Html { get; private set; }
     }
 }
 #pragma warning restore 1591

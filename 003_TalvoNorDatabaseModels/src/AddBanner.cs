@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class AddBanner
+    {
+        [Key]
+        public long AddBannerId { get; set; }
+    }
+}

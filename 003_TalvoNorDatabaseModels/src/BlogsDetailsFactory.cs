@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class BlogsDetailsFactory
+    {
+        public List<Blog> BlogsList { get; set; }
+    }
+}

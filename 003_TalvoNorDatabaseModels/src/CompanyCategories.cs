@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class CompanyCategories
+    {
+        [Key]
+        public long CompanyCategoriesId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class CompanyClass
+    {
+        [Key]
+        public long CompanyClassId { get; set; }
+    }
+}

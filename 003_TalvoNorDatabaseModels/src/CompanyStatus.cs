@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class CompanyStatus
+    {
+        [Key]
+        public long CompanyStatusId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class CustomerAddress
+    {
+        [Key]
+        public long CustomerAddressId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class DiscountCoupons
+    {
+        [Key]
+        public long DiscountCouponsId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class Districts
+    {
+        [Key]
+        public long DistrictsId { get; set; }
+    }
+}

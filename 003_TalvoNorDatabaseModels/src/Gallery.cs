@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class Gallery
+    {
+        [Key]
+        public long GalleryId { get; set; }
+    }
+}

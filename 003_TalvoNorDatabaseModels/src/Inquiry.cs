@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class Inquiry
+    {
+        [Key]
+        public long InquiryId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class InviteFriend
+    {
+        [Key]
+        public long InviteFriendId { get; set; }
+    }
+}

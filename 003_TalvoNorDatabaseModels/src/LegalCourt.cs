@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class LegalCourt
+    {
+        [Key]
+        public long CourtId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class NotificationDetailsFactory
+    {
+        public List<Notification> NotificationList { get; set; }
+    }
+}

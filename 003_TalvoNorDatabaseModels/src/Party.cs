@@ -1,0 +1,11 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class Party
+    {
+        [Key]
+        public long PartyId { get; set; }
+        public long CaseID { get; set; }
+    }
+}

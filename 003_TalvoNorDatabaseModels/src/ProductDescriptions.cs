@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class ProductDescriptions
+    {
+        [Key]
+        public long ProductDescriptionsId { get; set; }
+    }
+}

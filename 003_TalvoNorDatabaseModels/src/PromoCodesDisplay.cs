@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class PromoCodesDisplay
+    {
+        [Key]
+        public long PromoCodesDisplayId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class Qualification
+    {
+        [Key]
+        public long QualificationId { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class Registration
+    {
+        [Key]
+        public long RegistrationId { get; set; }
+        public int RegistrationType { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string FullName { get; set; }
+    }
+}

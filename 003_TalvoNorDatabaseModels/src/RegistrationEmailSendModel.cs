@@ -1,0 +1,6 @@
+namespace TalvoNor.ViewModels
+{
+    public class RegistrationEmailSendModel
+    {
+    }
+}

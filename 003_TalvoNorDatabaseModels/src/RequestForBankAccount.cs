@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class RequestForBankAccount
+    {
+        [Key]
+        public long RequestForBankAccountId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class ResetPasswordLink
+    {
+        [Key]
+        public long ResetPasswordLinkId { get; set; }
+    }
+}

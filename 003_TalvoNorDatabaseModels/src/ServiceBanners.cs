@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class ServiceBanners
+    {
+        [Key]
+        public long ServiceBannersId { get; set; }
+    }
+}

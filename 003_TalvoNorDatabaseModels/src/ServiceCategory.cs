@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class ServiceCategory
+    {
+        [Key]
+        public long ServiceCategoryId { get; set; }
+    }
+}

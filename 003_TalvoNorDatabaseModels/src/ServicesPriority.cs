@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class ServicesPriority
+    {
+        [Key]
+        public long ServicesPriorityId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace TalvoNor.DatabaseModels
+{
+    public class Subscription
+    {
+        [Key]
+        public long SubscriptionId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace TalvoNor.DatabaseModels
+{
+    public class UserRegistration
+    {
+    }
+}

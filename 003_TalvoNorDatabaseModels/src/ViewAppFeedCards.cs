@@ -1,0 +1,7 @@
+namespace TalvoNor.DatabaseModels
+{
+    public class ViewAppFeedCards
+    {
+        public string Title { get; set; }
+    }
+}

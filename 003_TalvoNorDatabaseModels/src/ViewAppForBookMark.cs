@@ -1,0 +1,7 @@
+namespace TalvoNor.DatabaseModels
+{
+    public class ViewAppForBookMark
+    {
+        public string Title { get; set; }
+    }
+}

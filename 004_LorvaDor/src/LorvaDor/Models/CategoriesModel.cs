@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace LorvaDor.Models
+{
+    public class CategoriesModel
+    {
+        public List<Category> LstCategories { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LorvaDor.Models
+{
+    public partial class DiscountCode
+    {
+        public long DiscountCodeId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LorvaDor.Models
+{
+    public partial class PaidPostDetail
+    {
+        public long PaidPostDetailId { get; set; }
+    }
+}

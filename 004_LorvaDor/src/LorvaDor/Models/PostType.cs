@@ -1,0 +1,7 @@
+namespace LorvaDor.Models
+{
+    public partial class PostType
+    {
+        public long PostTypeId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace LorvaDor.Models
+{
+    public class SubAdmin
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace LorvaDor.Models
+{
+    public class SubCategoriesModel
+    {
+        public List<SubCategory> lstSubcategories { get; set; }
+    }
+}

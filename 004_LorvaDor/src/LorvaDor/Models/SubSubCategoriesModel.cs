@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace LorvaDor.Models
+{
+    public class SubSubCategoriesModel
+    {
+        public List<SubSubCategory> lstsubsubCategories { get; set; }
+    }
+}

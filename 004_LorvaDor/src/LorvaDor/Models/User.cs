@@ -1,0 +1,7 @@
+namespace LorvaDor.Models
+{
+    public partial class User
+    {
+        public long UserId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace APUtility.EncryptDecrypt
+{
+    public interface IEncrypDecrypt
+    {
+    }
+}
