@@ -49,5 +49,7 @@ namespace DalvoVik.Legal
         public Task<List<Counsel>> CounselNamelistDropDown(long CaseID) => throw new NotImplementedException();
         public Task<List<States>> StatelistDropDown() => throw new NotImplementedException();
         public Task<List<LegalCourt>> CourtNamelistDropDown() => throw new NotImplementedException();
+        public string ListOfIndustry() => throw new NotImplementedException();
+        public string ListOfIndustryandSubIndusty() => throw new NotImplementedException();
     }
 }

@@ -20,8 +20,6 @@ namespace DalvoVik.Legal
         public Task<string> GetNewsFeedsByUrl(string Url) => throw new NotImplementedException();
         public string ListOfCaseLaw() => throw new NotImplementedException();
         public string CaseLawDetailById(long CaseID) => throw new NotImplementedException();
-        public string ListOfIndustry() => throw new NotImplementedException();
-        public string ListOfIndustryandSubIndusty() => throw new NotImplementedException();
         public string CaseLawListByIndustryId(long IndustryId) => throw new NotImplementedException();
         public string CaseLawListByCategoryId(long CategoryId) => throw new NotImplementedException();
     }
