@@ -31,5 +31,10 @@ namespace TalvoNor.DatabaseModels
         public List<Counsel> Counsel { get; set; }
         [NotMapped]
         public List<RespondentCounsel> RespondentCounsel { get; set; }
+        /// <summary>
+        /// Whether the registration reading the detail has bookmarked the case.
+        /// </summary>
+        [NotMapped]
+        public bool IsBookmarked { get; set; }
     }
 }
