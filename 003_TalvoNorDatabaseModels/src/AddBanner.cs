@@ -6,5 +6,6 @@ namespace TalvoNor.DatabaseModels
     {
         [Key]
         public long AddBannerId { get; set; }
+        public string BannerTitle { get; set; }
     }
 }

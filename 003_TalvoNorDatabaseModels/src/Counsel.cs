@@ -7,5 +7,6 @@ namespace TalvoNor.DatabaseModels
         [Key]
         public long CounselId { get; set; }
         public long CaseID { get; set; }
+        public string CounselName { get; set; }
     }
 }

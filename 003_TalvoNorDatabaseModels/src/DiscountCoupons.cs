@@ -6,5 +6,6 @@ namespace TalvoNor.DatabaseModels
     {
         [Key]
         public long DiscountCouponsId { get; set; }
+        public string CouponCode { get; set; }
     }
 }

@@ -7,5 +7,6 @@ namespace TalvoNor.DatabaseModels
         [Key]
         public long JudgeId { get; set; }
         public long CaseID { get; set; }
+        public string JudgeName { get; set; }
     }
 }

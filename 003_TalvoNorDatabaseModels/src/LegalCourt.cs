@@ -6,5 +6,6 @@ namespace TalvoNor.DatabaseModels
     {
         [Key]
         public long CourtId { get; set; }
+        public string CourtName { get; set; }
     }
 }

@@ -7,5 +7,6 @@ namespace TalvoNor.DatabaseModels
         [Key]
         public long PartyId { get; set; }
         public long CaseID { get; set; }
+        public string PartyName { get; set; }
     }
 }

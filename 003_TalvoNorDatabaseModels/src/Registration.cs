@@ -10,5 +10,7 @@ namespace TalvoNor.DatabaseModels
         public string FirstName { get; set; }
         public string LastName { get; set; }
         public string FullName { get; set; }
+        public string Email { get; set; }
+        public string UniqueNumber { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace TalvoNor.DatabaseModels
 {
@@ -6,5 +7,9 @@ namespace TalvoNor.DatabaseModels
     {
         [Key]
         public long SubAdminProfileId { get; set; }
+        public long RegistrationId { get; set; }
+        public long DesignationId { get; set; }
+        [ForeignKey("RegistrationId")]
+        public Registration Registration { get; set; }
     }
 }

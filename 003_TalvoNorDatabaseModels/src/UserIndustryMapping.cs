@@ -6,5 +6,7 @@ namespace TalvoNor.DatabaseModels
     {
         [Key]
         public long UserIndustryMappingId { get; set; }
+        public long RegistrationId { get; set; }
+        public long IndustryId { get; set; }
     }
 }

@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using APUtility.Enum;
+using APUtility.Extensions;
+using APUtility.StaticMessages;
+using Microsoft.EntityFrameworkCore;
 using TalvoNor.DatabaseModels;
 using TalvoNor.ViewModels;
 
@@ -8,48 +13,380 @@ namespace DalvoVik.Legal
 {
     public partial class LegalModelFactory
     {
-        public Task<int> CountDiscountCouponsAsync() => throw new NotImplementedException();
-        public Task<bool> SaveDiscountCouponsAsync(DiscountCoupons _DiscountCoupons) => throw new NotImplementedException();
-        public Task<DiscountCoupons> FindDiscountCouponsByIDAsync(long id) => throw new NotImplementedException();
-        public Task<bool> UpdateDiscountCouponsAsync(DiscountCoupons _DiscountCoupons) => throw new NotImplementedException();
-        public Task<bool> DeleteDiscountCouponsAsync(DiscountCoupons _DiscountCoupons) => throw new NotImplementedException();
-        public Task<List<AddBanner>> GetAllAddBannerListAsync(int skip, int pagesize) => throw new NotImplementedException();
-        public Task<int> CountBannerAsync() => throw new NotImplementedException();
-        public Task<bool> SaveBannerAsync(AddBanner _AddBanner) => throw new NotImplementedException();
-        public Task<AddBanner> FindAddBannerByIDAsync(long id) => throw new NotImplementedException();
-        public Task<bool> UpdateAddBannerAsync(AddBanner _AddBanner) => throw new NotImplementedException();
-        public Task<bool> DeleteAddBannerAsync(AddBanner _AddBanner) => throw new NotImplementedException();
-        public Task<bool> SaveGuideAsync(Guides _guide) => throw new NotImplementedException();
-        public Task<List<Guides>> GetAllGuideListAsync(int skip, int pagesize) => throw new NotImplementedException();
-        public Task<int> CountGuideAsync() => throw new NotImplementedException();
-        public Task<Guides> FindGuideByIDAsync(long id) => throw new NotImplementedException();
-        public Task<bool> UpdateGuideAsync(Guides _guide) => throw new NotImplementedException();
-        public Task<bool> DeleteGuideAsync(Guides _guide) => throw new NotImplementedException();
-        public Task<List<Designation>> GetDesignationAsync() => throw new NotImplementedException();
-        public Task<string> GetUniqueNumber() => throw new NotImplementedException();
-        public Task<Tuple<bool, RegistrationEmailSendModel>> SaveAdminAsync(LorvaDor.Models.SubAdmin subAdmin) => throw new NotImplementedException();
-        public Task<List<Registration>> GetRegistrationsSubAdminListAsync() => throw new NotImplementedException();
-        public Task<SubAdminProfile> GetSubAdminProfileAsync(long id) => throw new NotImplementedException();
-        public Task<bool> UpdateSubAdminAsync(SubAdminProfile subadminProfile, Registration registration) => throw new NotImplementedException();
-        public Task<bool> SubAdminExists(long id) => throw new NotImplementedException();
-        public string ListOfIndustryByParentId(long IndustryId) => throw new NotImplementedException();
-        public string IndustryDetailById(long IndustryId) => throw new NotImplementedException();
-        public string ListOfCaseCategory() => throw new NotImplementedException();
-        public string ListOfCaseCategoryParentId(long CategoryId) => throw new NotImplementedException();
-        public string CaseCategoryDetailById(long CategoryId) => throw new NotImplementedException();
-        public List<TalvoNor.DatabaseModels.Industry> ProcessIndustryData(List<TalvoNor.DatabaseModels.Industry> industries) => throw new NotImplementedException();
-        public string IndustryData(List<TalvoNor.DatabaseModels.Industry> industries, long userId) => throw new NotImplementedException();
-        public Task<List<Judge>> JudgeDropDown(long CaseID) => throw new NotImplementedException();
-        public Task<List<Party>> PartyDropDown(long CaseID) => throw new NotImplementedException();
-        public Task<List<Counsel>> CounselNameDropDown(long CaseID) => throw new NotImplementedException();
-        public Task<List<States>> StateDropDown() => throw new NotImplementedException();
-        public Task<List<LegalCourt>> CourtNameDropDown() => throw new NotImplementedException();
-        public Task<List<Judge>> JudgelistDropDown(long CaseID) => throw new NotImplementedException();
-        public Task<List<Party>> PartylistDropDown(long CaseID) => throw new NotImplementedException();
-        public Task<List<Counsel>> CounselNamelistDropDown(long CaseID) => throw new NotImplementedException();
-        public Task<List<States>> StatelistDropDown() => throw new NotImplementedException();
-        public Task<List<LegalCourt>> CourtNamelistDropDown() => throw new NotImplementedException();
-        public string ListOfIndustry() => throw new NotImplementedException();
-        public string ListOfIndustryandSubIndusty() => throw new NotImplementedException();
+        #region DiscountCoupons
+        public async Task<int> CountDiscountCouponsAsync()
+        {
+            return await _context.DiscountCoupons.CountAsync();
+        }
+
+        public async Task<bool> SaveDiscountCouponsAsync(DiscountCoupons _DiscountCoupons)
+        {
+            _context.Add(_DiscountCoupons);
+            return Convert.ToBoolean(await _context.SaveChangesAsync());
+        }
+
+        public async Task<DiscountCoupons> FindDiscountCouponsByIDAsync(long id)
+        {
+            return await _context.DiscountCoupons.FindAsync(id);
+        }
+
+        public async Task<bool> UpdateDiscountCouponsAsync(DiscountCoupons _DiscountCoupons)
+        {
+            _context.Update(_DiscountCoupons);
+            return Convert.ToBoolean(await _context.SaveChangesAsync());
+        }
+
+        public async Task<bool> DeleteDiscountCouponsAsync(DiscountCoupons _DiscountCoupons)
+        {
+            _context.DiscountCoupons.Remove(_DiscountCoupons);
+            return Convert.ToBoolean(await _context.SaveChangesAsync());
+        }
+        #endregion
+
+        #region AddBanner
+        public async Task<List<AddBanner>> GetAllAddBannerListAsync(int skip, int pagesize)
+        {
+            // Skip is a row offset, as for the discount coupons list.
+            return await _context.AddBanners.Skip(skip).Take(pagesize).ToListAsync();
+        }
+
+        public async Task<int> CountBannerAsync()
+        {
+            return await _context.AddBanners.CountAsync();
+        }
+
+        public async Task<bool> SaveBannerAsync(AddBanner _AddBanner)
+        {
+            _context.Add(_AddBanner);
+            return Convert.ToBoolean(await _context.SaveChangesAsync());
+        }
+
+        public async Task<AddBanner> FindAddBannerByIDAsync(long id)
+        {
+            return await _context.AddBanners.FindAsync(id);
+        }
+
+        public async Task<bool> UpdateAddBannerAsync(AddBanner _AddBanner)
+        {
+            _context.Update(_AddBanner);
+            return Convert.ToBoolean(await _context.SaveChangesAsync());
+        }
+
+        public async Task<bool> DeleteAddBannerAsync(AddBanner _AddBanner)
+        {
+            _context.AddBanners.Remove(_AddBanner);
+            return Convert.ToBoolean(await _context.SaveChangesAsync());
+        }
+        #endregion
+
+        #region Guides
+        public async Task<bool> SaveGuideAsync(Guides _guide)
+        {
+            _context.Add(_guide);
+            return Convert.ToBoolean(await _context.SaveChangesAsync());
+        }
+
+        /// <summary>
+        /// Every status is listed, trashed ones included; the guide list view reads each guide's
+        /// registration, so it is loaded with the page.
+        /// </summary>
+        public async Task<List<Guides>> GetAllGuideListAsync(int skip, int pagesize)
+        {
+            return await _context.Guides.Include(p => p.registration).Skip(skip).Take(pagesize).ToListAsync();
+        }
+
+        public async Task<int> CountGuideAsync()
+        {
+            return await _context.Guides.CountAsync();
+        }
+
+        public async Task<Guides> FindGuideByIDAsync(long id)
+        {
+            return await _context.Guides.FindAsync(id);
+        }
+
+        public async Task<bool> UpdateGuideAsync(Guides _guide)
+        {
+            _context.Update(_guide);
+            return Convert.ToBoolean(await _context.SaveChangesAsync());
+        }
+
+        public async Task<bool> DeleteGuideAsync(Guides _guide)
+        {
+            _context.Guides.Remove(_guide);
+            return Convert.ToBoolean(await _context.SaveChangesAsync());
+        }
+        #endregion
+
+        #region Designation and SubAdmin
+        public async Task<List<Designation>> GetDesignationAsync() => await _context.Designations.ToListAsync();
+
+        /// <summary>
+        /// Draws numbers until one is found that no registration holds yet.
+        /// </summary>
+        public async Task<string> GetUniqueNumber()
+        {
+            string number;
+            do
+            {
+                number = Random.Shared.Next(10000000, 100000000).ToString();
+            }
+            while (await _context.Registrations.AnyAsync(p => p.UniqueNumber == number));
+            return number;
+        }
+
+        /// <summary>
+        /// Saves the sub-admin's registration and its profile in one transaction, so a
+        /// registration is never committed without its profile. The e-mail model carries the name,
+        /// address and unique number of the new registration.
+        /// </summary>
+        public async Task<Tuple<bool, RegistrationEmailSendModel>> SaveAdminAsync(LorvaDor.Models.SubAdmin subAdmin)
+        {
+            using (var transaction = _context.Database.BeginTransaction())
+            {
+                var registration = new Registration
+                {
+                    RegistrationType = (int)Constants.RegistrationType.Admin,
+                    FirstName = subAdmin.FirstName,
+                    LastName = subAdmin.LastName,
+                    FullName = subAdmin.FirstName + " " + subAdmin.LastName,
+                    Email = subAdmin.Email,
+                    UniqueNumber = await GetUniqueNumber()
+                };
+                // The registration is saved first so the database assigns RegistrationId, which
+                // the profile references.
+                _context.Add(registration);
+                if (Convert.ToBoolean(await _context.SaveChangesAsync()))
+                {
+                    _context.Add(new SubAdminProfile { RegistrationId = registration.RegistrationId, DesignationId = subAdmin.DesignationId });
+                    if (Convert.ToBoolean(await _context.SaveChangesAsync()))
+                    {
+                        transaction.Commit();
+                        return new Tuple<bool, RegistrationEmailSendModel>(true, new RegistrationEmailSendModel
+                        {
+                            FullName = registration.FullName,
+                            Email = registration.Email,
+                            UniqueNumber = registration.UniqueNumber
+                        });
+                    }
+                }
+                transaction.Rollback();
+                return new Tuple<bool, RegistrationEmailSendModel>(false, null);
+            }
+        }
+
+        /// <summary>
+        /// A sub-admin is a registration that has a SubAdminProfile.
+        /// </summary>
+        public async Task<List<Registration>> GetRegistrationsSubAdminListAsync() => await _context.Registrations.Where(p => _context.SubAdminProfiles.Any(s => s.RegistrationId == p.RegistrationId)).ToListAsync();
+
+        /// <summary>
+        /// The id is the sub-admin's RegistrationId, as listed by GetRegistrationsSubAdminListAsync;
+        /// the registration is loaded with the profile.
+        /// </summary>
+        public async Task<SubAdminProfile> GetSubAdminProfileAsync(long id) => await _context.SubAdminProfiles.Include(p => p.Registration).FirstOrDefaultAsync(p => p.RegistrationId == id);
+
+        public async Task<bool> UpdateSubAdminAsync(SubAdminProfile subadminProfile, Registration registration)
+        {
+            // One save writes both rows, so either both are updated or neither is.
+            _context.Update(subadminProfile);
+            _context.Update(registration);
+            return Convert.ToBoolean(await _context.SaveChangesAsync());
+        }
+
+        public async Task<bool> SubAdminExists(long id) => await _context.SubAdminProfiles.AnyAsync(e => e.RegistrationId == id);
+        #endregion
+
+        #region Industry and Case Category
+        /// <summary>
+        /// The industry lists hold only valid industries; a ParentId of 0 marks a top-level
+        /// industry. An empty list is a failure with DataNotFound.
+        /// </summary>
+        public string ListOfIndustry()
+        {
+            if (_context.Industry.Any(p => p.IsValid == true && p.ParentId == 0))
+            {
+                ResponseMessage.IsSuccess = true;
+                ResponseMessage.Data = _context.Industry.Where(p => p.IsValid == true && p.ParentId == 0).AsNoTracking().ToList().SerializeObjectWithLoopHandling();
+            }
+            else
+            {
+                ResponseMessage.IsSuccess = false;
+                ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Industry");
+            }
+            return ResponseMessage.SerializeObjectWithLoopHandling();
+        }
+
+        /// <summary>
+        /// The top-level industries, each with its sub-industries under it.
+        /// </summary>
+        public string ListOfIndustryandSubIndusty()
+        {
+            var industries = ProcessIndustryData(_context.Industry.Where(p => p.IsValid == true).AsNoTracking().ToList());
+            if (industries.Count > 0)
+            {
+                ResponseMessage.IsSuccess = true;
+                ResponseMessage.Data = industries.SerializeObjectWithLoopHandling();
+            }
+            else
+            {
+                ResponseMessage.IsSuccess = false;
+                ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Industry");
+            }
+            return ResponseMessage.SerializeObjectWithLoopHandling();
+        }
+
+        public string ListOfIndustryByParentId(long IndustryId)
+        {
+            if (_context.Industry.Any(p => p.IsValid == true && p.ParentId == IndustryId))
+            {
+                ResponseMessage.IsSuccess = true;
+                ResponseMessage.Data = _context.Industry.Where(p => p.IsValid == true && p.ParentId == IndustryId).AsNoTracking().ToList().SerializeObjectWithLoopHandling();
+            }
+            else
+            {
+                ResponseMessage.IsSuccess = false;
+                ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Industry");
+            }
+            return ResponseMessage.SerializeObjectWithLoopHandling();
+        }
+
+        /// <summary>
+        /// Returns the industry whatever its IsValid value.
+        /// </summary>
+        public string IndustryDetailById(long IndustryId)
+        {
+            var industry = _context.Industry.AsNoTracking().FirstOrDefault(p => p.IndustryId == IndustryId);
+            if (industry != null)
+            {
+                ResponseMessage.IsSuccess = true;
+                ResponseMessage.Data = industry.SerializeObjectWithLoopHandling();
+            }
+            else
+            {
+                ResponseMessage.IsSuccess = false;
+                ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Industry");
+            }
+            return ResponseMessage.SerializeObjectWithLoopHandling();
+        }
+
+        /// <summary>
+        /// The case category lists hold only valid categories; a ParentCategoryId of 0 marks a
+        /// top-level category. An empty list is a failure with DataNotFound.
+        /// </summary>
+        public string ListOfCaseCategory()
+        {
+            if (_context.LegalCategory.Any(p => p.IsValid == true && p.ParentCategoryId == 0))
+            {
+                ResponseMessage.IsSuccess = true;
+                ResponseMessage.Data = _context.LegalCategory.Where(p => p.IsValid == true && p.ParentCategoryId == 0).AsNoTracking().ToList().SerializeObjectWithLoopHandling();
+            }
+            else
+            {
+                ResponseMessage.IsSuccess = false;
+                ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Category");
+            }
+            return ResponseMessage.SerializeObjectWithLoopHandling();
+        }
+
+        public string ListOfCaseCategoryParentId(long CategoryId)
+        {
+            if (_context.LegalCategory.Any(p => p.IsValid == true && p.ParentCategoryId == CategoryId))
+            {
+                ResponseMessage.IsSuccess = true;
+                ResponseMessage.Data = _context.LegalCategory.Where(p => p.IsValid == true && p.ParentCategoryId == CategoryId).AsNoTracking().ToList().SerializeObjectWithLoopHandling();
+            }
+            else
+            {
+                ResponseMessage.IsSuccess = false;
+                ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Category");
+            }
+            return ResponseMessage.SerializeObjectWithLoopHandling();
+        }
+
+        /// <summary>
+        /// Returns the category whatever its IsValid value.
+        /// </summary>
+        public string CaseCategoryDetailById(long CategoryId)
+        {
+            var category = _context.LegalCategory.AsNoTracking().FirstOrDefault(p => p.CategoryId == CategoryId);
+            if (category != null)
+            {
+                ResponseMessage.IsSuccess = true;
+                ResponseMessage.Data = category.SerializeObjectWithLoopHandling();
+            }
+            else
+            {
+                ResponseMessage.IsSuccess = false;
+                ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Category");
+            }
+            return ResponseMessage.SerializeObjectWithLoopHandling();
+        }
+
+        /// <summary>
+        /// Puts under each industry the industries of the list whose ParentId is its id, and
+        /// returns the top-level ones (ParentId 0), so the result is the tree of the list.
+        /// </summary>
+        public List<TalvoNor.DatabaseModels.Industry> ProcessIndustryData(List<TalvoNor.DatabaseModels.Industry> industries)
+        {
+            foreach (var industry in industries)
+            {
+                industry.SubIndustries = industries.Where(p => p.ParentId == industry.IndustryId).ToList();
+            }
+            return industries.Where(p => p.ParentId == 0).ToList();
+        }
+
+        /// <summary>
+        /// Marks the industries the user has chosen (UserIndustryMapping), at every level of the
+        /// tree, and returns them serialised.
+        /// </summary>
+        public string IndustryData(List<TalvoNor.DatabaseModels.Industry> industries, long userId)
+        {
+            var chosen = _context.UserIndustryMapping.Where(p => p.RegistrationId == userId).Select(p => p.IndustryId).ToList();
+            void Mark(List<TalvoNor.DatabaseModels.Industry> list)
+            {
+                foreach (var industry in list)
+                {
+                    industry.IsSelected = chosen.Contains(industry.IndustryId);
+                    if (industry.SubIndustries != null)
+                    {
+                        Mark(industry.SubIndustries);
+                    }
+                }
+            }
+            if (industries.Count > 0)
+            {
+                Mark(industries);
+                ResponseMessage.IsSuccess = true;
+                ResponseMessage.Data = industries.SerializeObjectWithLoopHandling();
+            }
+            else
+            {
+                ResponseMessage.IsSuccess = false;
+                ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Industry");
+            }
+            return ResponseMessage.SerializeObjectWithLoopHandling();
+        }
+        #endregion
+
+        #region DropDowns
+        /// <summary>
+        /// The dropdown forms fill in only id and name, as the category lookups for notifications
+        /// do, so the objects are not tracked; the list forms return the whole rows.
+        /// </summary>
+        public async Task<List<Judge>> JudgeDropDown(long CaseID) => await _context.Judge.Where(p => p.CaseID == CaseID).Select(p => new Judge { JudgeId = p.JudgeId, JudgeName = p.JudgeName }).ToListAsync();
+        public async Task<List<Party>> PartyDropDown(long CaseID) => await _context.Party.Where(p => p.CaseID == CaseID).Select(p => new Party { PartyId = p.PartyId, PartyName = p.PartyName }).ToListAsync();
+        public async Task<List<Counsel>> CounselNameDropDown(long CaseID) => await _context.Counsel.Where(p => p.CaseID == CaseID).Select(p => new Counsel { CounselId = p.CounselId, CounselName = p.CounselName }).ToListAsync();
+        /// <summary>
+        /// Only valid states are offered, in both forms.
+        /// </summary>
+        public async Task<List<States>> StateDropDown() => await _context.States.Where(p => p.IsValid == true).Select(p => new States { StateId = p.StateId, StateName = p.StateName }).ToListAsync();
+        public async Task<List<LegalCourt>> CourtNameDropDown() => await _context.LegalCourt.Select(p => new LegalCourt { CourtId = p.CourtId, CourtName = p.CourtName }).ToListAsync();
+        public async Task<List<Judge>> JudgelistDropDown(long CaseID) => await _context.Judge.Where(p => p.CaseID == CaseID).ToListAsync();
+        public async Task<List<Party>> PartylistDropDown(long CaseID) => await _context.Party.Where(p => p.CaseID == CaseID).ToListAsync();
+        public async Task<List<Counsel>> CounselNamelistDropDown(long CaseID) => await _context.Counsel.Where(p => p.CaseID == CaseID).ToListAsync();
+        public async Task<List<States>> StatelistDropDown() => await _context.States.Where(p => p.IsValid == true).ToListAsync();
+        public async Task<List<LegalCourt>> CourtNamelistDropDown() => await _context.LegalCourt.ToListAsync();
+        #endregion
     }
 }
