@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using APUtility.EncryptDecrypt;
 using DalvoVik.CaseTypes;
 using DalvoVik.INewsFeed;
@@ -15,6 +16,7 @@ using LorvaDor.Models;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.FileProviders;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using TalvoNor.UtilityModel;
@@ -50,6 +52,8 @@ using (var scope = app.Services.CreateScope())
 }
 
 app.UseStaticFiles();
+// The icons the controllers save under Assets/FileManager in the working folder.
+app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(Directory.CreateDirectory("Assets").FullName), RequestPath = "/Assets" });
 app.UseRouting();
 app.UseSession();
 app.MapControllerRoute("areas", "{area:exists}/{controller=Home}/{action=Index}/{id?}");

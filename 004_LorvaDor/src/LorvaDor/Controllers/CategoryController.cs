@@ -94,6 +94,7 @@ namespace LorvaDor.Controllers
                             using (MySqlCommand cmd = new MySqlCommand("Usp_AddUpdateCategory", conn))
                             {
                                 cmd.CommandType = CommandType.StoredProcedure;
+                                cmd.Parameters.AddWithValue("_CategoryId", null);
                                 cmd.Parameters.AddWithValue("_CategoryName", CreateCategory);
                                 cmd.Parameters.AddWithValue("_UserId", UserId);
                                 cmd.Parameters.AddWithValue("_CategoryIconUrl", filefinalname1); ;
@@ -256,6 +257,7 @@ namespace LorvaDor.Controllers
                                     cmd.CommandType = CommandType.StoredProcedure;
                                     cmd.Parameters.AddWithValue("_CategoryId", Categoryid);
                                     cmd.Parameters.AddWithValue("_CategoryName", categoryname);
+                                    cmd.Parameters.AddWithValue("_UserId", null);
                                     cmd.Parameters.AddWithValue("_CategoryIconUrl", filefinalname1); ;
                                     cmd.Parameters.AddWithValue("_CategoryCountry", countrydatahere);
                                     cmd.Parameters.AddWithValue("IsActive", 1);
@@ -284,6 +286,8 @@ namespace LorvaDor.Controllers
                             cmd.CommandType = CommandType.StoredProcedure;
                             cmd.Parameters.AddWithValue("_CategoryId", Categoryid);
                             cmd.Parameters.AddWithValue("_CategoryName", categoryname);
+                            cmd.Parameters.AddWithValue("_UserId", null);
+                            cmd.Parameters.AddWithValue("_CategoryIconUrl", null);
                             cmd.Parameters.AddWithValue("_CategoryCountry", countrydatahere);
                             cmd.Parameters.AddWithValue("IsActive", 1);
                             cmd.Parameters.AddWithValue("Isdeleted", 0);

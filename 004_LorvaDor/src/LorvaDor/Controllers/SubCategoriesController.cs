@@ -123,6 +123,7 @@ namespace LorvaDor.Controllers
                             using (MySqlCommand cmd = new MySqlCommand("Usp_AddUpdateSubCategory", conn))
                             {
                                 cmd.CommandType = CommandType.StoredProcedure;
+                                cmd.Parameters.AddWithValue("_SubCategoryId", null);
                                 cmd.Parameters.AddWithValue("_SubCategoryName", subcategory);
                                 cmd.Parameters.AddWithValue("_CategoryId", category);
                                 cmd.Parameters.AddWithValue("_UserId", UserId);
@@ -317,6 +318,8 @@ namespace LorvaDor.Controllers
                                     cmd.CommandType = CommandType.StoredProcedure;
                                     cmd.Parameters.AddWithValue("_SubCategoryId", Subcategoryid);
                                     cmd.Parameters.AddWithValue("_SubCategoryName", SubCategoryName);
+                                    cmd.Parameters.AddWithValue("_CategoryId", null);
+                                    cmd.Parameters.AddWithValue("_UserId", null);
                                     cmd.Parameters.AddWithValue("_SubCategoryIconUrl", filefinalname1); ;
                                     cmd.Parameters.AddWithValue("IsActive", 1);
                                     cmd.Parameters.AddWithValue("Isdeleted", 0);
@@ -344,6 +347,9 @@ namespace LorvaDor.Controllers
                             cmd.CommandType = CommandType.StoredProcedure;
                             cmd.Parameters.AddWithValue("_SubCategoryId", Subcategoryid);
                             cmd.Parameters.AddWithValue("_SubCategoryName", SubCategoryName);
+                            cmd.Parameters.AddWithValue("_CategoryId", null);
+                            cmd.Parameters.AddWithValue("_UserId", null);
+                            cmd.Parameters.AddWithValue("_SubCategoryIconUrl", null);
                             cmd.Parameters.AddWithValue("IsActive", 1);
                             cmd.Parameters.AddWithValue("Isdeleted", 0);
                             cmd.ExecuteNonQuery();

@@ -15,7 +15,7 @@ namespace LorvaDor.Controllers
         public async Task<IActionResult> Index()
         {
             var lorvaDorcontext = await _context.SubCategory.Include(s => s.Category).Include(s => s.User).ToListAsync();
-            return View();
+            return View(lorvaDorcontext);
         }
 
         [HttpGet]
@@ -33,7 +33,7 @@ namespace LorvaDor.Controllers
                 return NotFound();
             }
 
-            return View();
+            return View(subCategory);
         }
 
         [HttpGet]
@@ -51,7 +51,7 @@ namespace LorvaDor.Controllers
                 return NotFound();
             }
 
-            return View();
+            return View(subCategory);
         }
 
     }

@@ -16,7 +16,7 @@ namespace LorvaDor.Controllers
         public async Task<IActionResult> Index()
         {
             var lorvaDorcontext = await _context.SubSubCategory.Include(s => s.SubCategory).Include(s => s.User).ToListAsync();
-            return View();
+            return View(lorvaDorcontext);
         }
 
         [HttpGet]
@@ -35,7 +35,7 @@ namespace LorvaDor.Controllers
                 return NotFound();
             }
 
-            return View();
+            return View(subSubCategory);
         }
 
         [HttpGet]

@@ -122,6 +122,7 @@ namespace LorvaDor.Controllers
                             using (MySqlCommand cmd = new MySqlCommand("Usp_AddUpdateSubSubCategory", conn))
                             {
                                 cmd.CommandType = CommandType.StoredProcedure;
+                                cmd.Parameters.AddWithValue("_SubSubCategoryId", null);
                                 cmd.Parameters.AddWithValue("_SubSubCategoryName", subsubcategory);
                                 cmd.Parameters.AddWithValue("_SubCategoryId", subcategory);
                                 cmd.Parameters.AddWithValue("_UserId", UserId);
@@ -320,7 +321,10 @@ namespace LorvaDor.Controllers
                                     cmd.CommandType = CommandType.StoredProcedure;
                                     cmd.Parameters.AddWithValue("_SubSubCategoryId", subsubcategoryid);
                                     cmd.Parameters.AddWithValue("_SubSubCategoryName", SubSubCategoryName);
+                                    cmd.Parameters.AddWithValue("_SubCategoryId", null);
+                                    cmd.Parameters.AddWithValue("_UserId", null);
                                     cmd.Parameters.AddWithValue("_SubSubCategoryIconUrl", filefinalname1); ;
+                                    cmd.Parameters.AddWithValue("_Type", null);
                                     cmd.Parameters.AddWithValue("IsActive", 1);
                                     cmd.Parameters.AddWithValue("Isdeleted", 0);
                                     cmd.ExecuteNonQuery();
@@ -347,6 +351,10 @@ namespace LorvaDor.Controllers
                             cmd.CommandType = CommandType.StoredProcedure;
                             cmd.Parameters.AddWithValue("_SubSubCategoryId", subsubcategoryid);
                             cmd.Parameters.AddWithValue("_SubSubCategoryName", SubSubCategoryName);
+                            cmd.Parameters.AddWithValue("_SubCategoryId", null);
+                            cmd.Parameters.AddWithValue("_UserId", null);
+                            cmd.Parameters.AddWithValue("_SubSubCategoryIconUrl", null);
+                            cmd.Parameters.AddWithValue("_Type", null);
                             cmd.Parameters.AddWithValue("IsActive", 1);
                             cmd.Parameters.AddWithValue("Isdeleted", 0);
                             cmd.ExecuteNonQuery();
@@ -449,8 +457,10 @@ namespace LorvaDor.Controllers
                                     {
                                         cmd.CommandType = CommandType.StoredProcedure;
                                         cmd.Parameters.AddWithValue("_SubSubCategoryId", null);
+                                        cmd.Parameters.AddWithValue("_SubSubCategoryName", null);
                                         cmd.Parameters.AddWithValue("_SubCategoryId", Convert.ToInt64(split[0]));
                                         cmd.Parameters.AddWithValue("_UserId", UserId);
+                                        cmd.Parameters.AddWithValue("_SubSubCategoryIconUrl", null);
                                         cmd.Parameters.AddWithValue("_Type", Convert.ToInt64(split[1]));
                                         cmd.Parameters.AddWithValue("IsActive", 1);
                                         cmd.Parameters.AddWithValue("Isdeleted", 0);
@@ -472,8 +482,10 @@ namespace LorvaDor.Controllers
                     {
                         cmd.CommandType = CommandType.StoredProcedure;
                         cmd.Parameters.AddWithValue("_SubSubCategoryId", null);
+                        cmd.Parameters.AddWithValue("_SubSubCategoryName", null);
                         cmd.Parameters.AddWithValue("_SubCategoryId", null);
                         cmd.Parameters.AddWithValue("_UserId", UserId);
+                        cmd.Parameters.AddWithValue("_SubSubCategoryIconUrl", null);
                         cmd.Parameters.AddWithValue("_Type", typeid);
                         cmd.Parameters.AddWithValue("IsActive", 1);
                         cmd.Parameters.AddWithValue("Isdeleted", 0);

@@ -115,6 +115,7 @@ namespace LorvaDor.Controllers
                                     using (MySqlCommand cmd = new MySqlCommand("Usp_AddUpdateUploadUtilities", conn))
                                     {
                                         cmd.CommandType = CommandType.StoredProcedure;
+                                        cmd.Parameters.AddWithValue("_UtilityId", null);
                                         cmd.Parameters.AddWithValue("_FileName", filename1);
                                         cmd.Parameters.AddWithValue("_UtilityType", UtilityType);
                                         cmd.Parameters.AddWithValue("_IconUrl", filefinalname1); ;
@@ -182,6 +183,7 @@ namespace LorvaDor.Controllers
                                         using (MySqlCommand cmd = new MySqlCommand("Usp_AddUpdateUploadUtilities", conn))
                                         {
                                             cmd.CommandType = CommandType.StoredProcedure;
+                                            cmd.Parameters.AddWithValue("_UtilityId", null);
                                             cmd.Parameters.AddWithValue("_FileName", filename1);
                                             cmd.Parameters.AddWithValue("_UtilityType", UtilityType);
                                             cmd.Parameters.AddWithValue("_IconUrl", filefinalname1); ;
@@ -274,7 +276,9 @@ namespace LorvaDor.Controllers
                                 using (MySqlCommand cmd = new MySqlCommand("Usp_AddUpdateUploadUtilities", conn))
                                 {
                                     cmd.CommandType = CommandType.StoredProcedure;
+                                    cmd.Parameters.AddWithValue("_UtilityId", null);
                                     cmd.Parameters.AddWithValue("_FileName", filename1);
+                                    cmd.Parameters.AddWithValue("_UtilityType", null);
                                     cmd.Parameters.AddWithValue("_IconUrl", filefinalname1); ;
                                     cmd.Parameters.AddWithValue("IsActive", 1);
                                     cmd.Parameters.AddWithValue("Isdeleted", 0);
