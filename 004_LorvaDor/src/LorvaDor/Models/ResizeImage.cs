@@ -12,8 +12,13 @@ namespace LorvaDor.Models
         /// </summary>
         public void CropPhoto(string folder, int width, int height, decimal quality, string savePath, Stream stream, int cropWidth, int cropHeight)
         {
+            // Decoding disposes the stream it reads, and the controllers call this twice on one
+            // upload stream: decode a copy.
+            MemoryStream copy = new MemoryStream();
             stream.Position = 0;
-            using (SKBitmap source = SKBitmap.Decode(stream))
+            stream.CopyTo(copy);
+            copy.Position = 0;
+            using (SKBitmap source = SKBitmap.Decode(copy))
             {
                 float scale = System.Math.Max((float)cropWidth / source.Width, (float)cropHeight / source.Height);
                 float cropW = cropWidth / scale, cropH = cropHeight / scale;
