@@ -37,7 +37,7 @@ namespace LorvaDor.Controllers
             {
                 conn.Open();
                 DataSet ds = new DataSet();
-                using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName from welvonex.category where IsDeleted=0", conn))
+                using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName from category where IsDeleted=0", conn))
                 {
                     cmd.CommandType = CommandType.Text;
 
@@ -123,6 +123,7 @@ namespace LorvaDor.Controllers
                             using (MySqlCommand cmd = new MySqlCommand("Usp_AddUpdateSubCategory", conn))
                             {
                                 cmd.CommandType = CommandType.StoredProcedure;
+                                cmd.Parameters.AddWithValue("_SubCategoryId", null);
                                 cmd.Parameters.AddWithValue("_SubCategoryName", subcategory);
                                 cmd.Parameters.AddWithValue("_CategoryId", category);
                                 cmd.Parameters.AddWithValue("_UserId", UserId);
@@ -161,7 +162,7 @@ namespace LorvaDor.Controllers
                                                             ,SC.SubCategoryUrl,SC.InsertedOn
                                                             ,SC.UpdatedOn ,SC.IsActive 
                                                                 ,SC.IsDeleted,c.CategoryName AS CategoryNane
-                                                                FROM welvonex.subcategory SC
+                                                                FROM subcategory SC
                                                             left join category c on Sc.CategoryId=c.CategoryId
                                                             where SC.IsDeleted=0", conn))
                 {
@@ -199,7 +200,7 @@ namespace LorvaDor.Controllers
                 {
                     conn.Open();
                     DataSet ds = new DataSet();
-                    using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName from welvonex.category where IsDeleted=0", conn))
+                    using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName from category where IsDeleted=0", conn))
                     {
                         cmd.CommandType = CommandType.Text;
 
@@ -317,6 +318,8 @@ namespace LorvaDor.Controllers
                                     cmd.CommandType = CommandType.StoredProcedure;
                                     cmd.Parameters.AddWithValue("_SubCategoryId", Subcategoryid);
                                     cmd.Parameters.AddWithValue("_SubCategoryName", SubCategoryName);
+                                    cmd.Parameters.AddWithValue("_CategoryId", null);
+                                    cmd.Parameters.AddWithValue("_UserId", null);
                                     cmd.Parameters.AddWithValue("_SubCategoryIconUrl", filefinalname1); ;
                                     cmd.Parameters.AddWithValue("IsActive", 1);
                                     cmd.Parameters.AddWithValue("Isdeleted", 0);
@@ -344,6 +347,9 @@ namespace LorvaDor.Controllers
                             cmd.CommandType = CommandType.StoredProcedure;
                             cmd.Parameters.AddWithValue("_SubCategoryId", Subcategoryid);
                             cmd.Parameters.AddWithValue("_SubCategoryName", SubCategoryName);
+                            cmd.Parameters.AddWithValue("_CategoryId", null);
+                            cmd.Parameters.AddWithValue("_UserId", null);
+                            cmd.Parameters.AddWithValue("_SubCategoryIconUrl", null);
                             cmd.Parameters.AddWithValue("IsActive", 1);
                             cmd.Parameters.AddWithValue("Isdeleted", 0);
                             cmd.ExecuteNonQuery();

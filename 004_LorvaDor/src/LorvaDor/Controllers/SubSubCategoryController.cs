@@ -37,7 +37,7 @@ namespace LorvaDor.Controllers
             {
                 conn.Open();
                 DataSet ds = new DataSet();
-                using (MySqlCommand cmd = new MySqlCommand("SELECT SubCategoryId,SubCategoryName from welvonex.subcategory where IsDeleted=0", conn))
+                using (MySqlCommand cmd = new MySqlCommand("SELECT SubCategoryId,SubCategoryName from subcategory where IsDeleted=0", conn))
                 {
                     cmd.CommandType = CommandType.Text;
 
@@ -122,6 +122,7 @@ namespace LorvaDor.Controllers
                             using (MySqlCommand cmd = new MySqlCommand("Usp_AddUpdateSubSubCategory", conn))
                             {
                                 cmd.CommandType = CommandType.StoredProcedure;
+                                cmd.Parameters.AddWithValue("_SubSubCategoryId", null);
                                 cmd.Parameters.AddWithValue("_SubSubCategoryName", subsubcategory);
                                 cmd.Parameters.AddWithValue("_SubCategoryId", subcategory);
                                 cmd.Parameters.AddWithValue("_UserId", UserId);
@@ -163,7 +164,7 @@ namespace LorvaDor.Controllers
                             ,SSC.UpdatedOn ,SSC.IsActive 
                             ,SSC.IsDeleted,SC.SubCategoryName AS SubCategoryNane
 
-                            FROM welvonex.subsubcategory SSC
+                            FROM subsubcategory SSC
                             left join subcategory SC on SSC.SubCategoryId=SC.SubCategoryId
                             where SSC.IsDeleted=0", conn))
                 {
@@ -201,7 +202,7 @@ namespace LorvaDor.Controllers
                 {
                     conn.Open();
                     DataSet ds = new DataSet();
-                    using (MySqlCommand cmd = new MySqlCommand("SELECT SubCategoryId,SubCategoryName from welvonex.subcategory where IsDeleted=0", conn))
+                    using (MySqlCommand cmd = new MySqlCommand("SELECT SubCategoryId,SubCategoryName from subcategory where IsDeleted=0", conn))
                     {
                         cmd.CommandType = CommandType.Text;
 
@@ -320,7 +321,10 @@ namespace LorvaDor.Controllers
                                     cmd.CommandType = CommandType.StoredProcedure;
                                     cmd.Parameters.AddWithValue("_SubSubCategoryId", subsubcategoryid);
                                     cmd.Parameters.AddWithValue("_SubSubCategoryName", SubSubCategoryName);
+                                    cmd.Parameters.AddWithValue("_SubCategoryId", null);
+                                    cmd.Parameters.AddWithValue("_UserId", null);
                                     cmd.Parameters.AddWithValue("_SubSubCategoryIconUrl", filefinalname1); ;
+                                    cmd.Parameters.AddWithValue("_Type", null);
                                     cmd.Parameters.AddWithValue("IsActive", 1);
                                     cmd.Parameters.AddWithValue("Isdeleted", 0);
                                     cmd.ExecuteNonQuery();
@@ -347,6 +351,10 @@ namespace LorvaDor.Controllers
                             cmd.CommandType = CommandType.StoredProcedure;
                             cmd.Parameters.AddWithValue("_SubSubCategoryId", subsubcategoryid);
                             cmd.Parameters.AddWithValue("_SubSubCategoryName", SubSubCategoryName);
+                            cmd.Parameters.AddWithValue("_SubCategoryId", null);
+                            cmd.Parameters.AddWithValue("_UserId", null);
+                            cmd.Parameters.AddWithValue("_SubSubCategoryIconUrl", null);
+                            cmd.Parameters.AddWithValue("_Type", null);
                             cmd.Parameters.AddWithValue("IsActive", 1);
                             cmd.Parameters.AddWithValue("Isdeleted", 0);
                             cmd.ExecuteNonQuery();
@@ -380,7 +388,7 @@ namespace LorvaDor.Controllers
             {
                 conn.Open();
                 DataSet ds = new DataSet();
-                using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName from welvonex.category where IsDeleted=0", conn))
+                using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName from category where IsDeleted=0", conn))
                 {
                     cmd.CommandType = CommandType.Text;
 
@@ -449,8 +457,10 @@ namespace LorvaDor.Controllers
                                     {
                                         cmd.CommandType = CommandType.StoredProcedure;
                                         cmd.Parameters.AddWithValue("_SubSubCategoryId", null);
+                                        cmd.Parameters.AddWithValue("_SubSubCategoryName", null);
                                         cmd.Parameters.AddWithValue("_SubCategoryId", Convert.ToInt64(split[0]));
                                         cmd.Parameters.AddWithValue("_UserId", UserId);
+                                        cmd.Parameters.AddWithValue("_SubSubCategoryIconUrl", null);
                                         cmd.Parameters.AddWithValue("_Type", Convert.ToInt64(split[1]));
                                         cmd.Parameters.AddWithValue("IsActive", 1);
                                         cmd.Parameters.AddWithValue("Isdeleted", 0);
@@ -472,8 +482,10 @@ namespace LorvaDor.Controllers
                     {
                         cmd.CommandType = CommandType.StoredProcedure;
                         cmd.Parameters.AddWithValue("_SubSubCategoryId", null);
+                        cmd.Parameters.AddWithValue("_SubSubCategoryName", null);
                         cmd.Parameters.AddWithValue("_SubCategoryId", null);
                         cmd.Parameters.AddWithValue("_UserId", UserId);
+                        cmd.Parameters.AddWithValue("_SubSubCategoryIconUrl", null);
                         cmd.Parameters.AddWithValue("_Type", typeid);
                         cmd.Parameters.AddWithValue("IsActive", 1);
                         cmd.Parameters.AddWithValue("Isdeleted", 0);
