@@ -127,7 +127,7 @@ namespace LorvaDor.Controllers
             using (MySqlConnection conn = new MySqlConnection(Opendb))
             {
                 conn.Open();
-                using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName,CategoryIconUrl,CategoryCountry,IsActive from category where IsDeleted=0", conn))
+                using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName,CategoryIconUrl,CategoryCountry,IsActive from welvonex.category where IsDeleted=0", conn))
                 {
                     cmd.CommandType = CommandType.Text;
                    

@@ -37,7 +37,7 @@ namespace LorvaDor.Controllers
             {
                 conn.Open();
                 DataSet ds = new DataSet();
-                using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName from category where IsDeleted=0", conn))
+                using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName from welvonex.category where IsDeleted=0", conn))
                 {
                     cmd.CommandType = CommandType.Text;
 
@@ -162,7 +162,7 @@ namespace LorvaDor.Controllers
                                                             ,SC.SubCategoryUrl,SC.InsertedOn
                                                             ,SC.UpdatedOn ,SC.IsActive 
                                                                 ,SC.IsDeleted,c.CategoryName AS CategoryNane
-                                                                FROM subcategory SC
+                                                                FROM welvonex.subcategory SC
                                                             left join category c on Sc.CategoryId=c.CategoryId
                                                             where SC.IsDeleted=0", conn))
                 {
@@ -200,7 +200,7 @@ namespace LorvaDor.Controllers
                 {
                     conn.Open();
                     DataSet ds = new DataSet();
-                    using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName from category where IsDeleted=0", conn))
+                    using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName from welvonex.category where IsDeleted=0", conn))
                     {
                         cmd.CommandType = CommandType.Text;
 

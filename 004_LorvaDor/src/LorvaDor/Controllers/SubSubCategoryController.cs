@@ -37,7 +37,7 @@ namespace LorvaDor.Controllers
             {
                 conn.Open();
                 DataSet ds = new DataSet();
-                using (MySqlCommand cmd = new MySqlCommand("SELECT SubCategoryId,SubCategoryName from subcategory where IsDeleted=0", conn))
+                using (MySqlCommand cmd = new MySqlCommand("SELECT SubCategoryId,SubCategoryName from welvonex.subcategory where IsDeleted=0", conn))
                 {
                     cmd.CommandType = CommandType.Text;
 
@@ -164,7 +164,7 @@ namespace LorvaDor.Controllers
                             ,SSC.UpdatedOn ,SSC.IsActive 
                             ,SSC.IsDeleted,SC.SubCategoryName AS SubCategoryNane
 
-                            FROM subsubcategory SSC
+                            FROM welvonex.subsubcategory SSC
                             left join subcategory SC on SSC.SubCategoryId=SC.SubCategoryId
                             where SSC.IsDeleted=0", conn))
                 {
@@ -202,7 +202,7 @@ namespace LorvaDor.Controllers
                 {
                     conn.Open();
                     DataSet ds = new DataSet();
-                    using (MySqlCommand cmd = new MySqlCommand("SELECT SubCategoryId,SubCategoryName from subcategory where IsDeleted=0", conn))
+                    using (MySqlCommand cmd = new MySqlCommand("SELECT SubCategoryId,SubCategoryName from welvonex.subcategory where IsDeleted=0", conn))
                     {
                         cmd.CommandType = CommandType.Text;
 
@@ -388,7 +388,7 @@ namespace LorvaDor.Controllers
             {
                 conn.Open();
                 DataSet ds = new DataSet();
-                using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName from category where IsDeleted=0", conn))
+                using (MySqlCommand cmd = new MySqlCommand("SELECT CategoryId,CategoryName from welvonex.category where IsDeleted=0", conn))
                 {
                     cmd.CommandType = CommandType.Text;
 

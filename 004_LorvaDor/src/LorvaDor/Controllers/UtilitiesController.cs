@@ -31,7 +31,7 @@ namespace LorvaDor.Controllers
             using (MySqlConnection conn = new MySqlConnection(Opendb))
             {
                 conn.Open();
-                using (MySqlCommand cmd = new MySqlCommand("SELECT UtilityId,FileName,IconUrl,CategoryType from utilities where IsActive=1 and isdeleted=0",conn))
+                using (MySqlCommand cmd = new MySqlCommand("SELECT UtilityId,FileName,IconUrl,CategoryType from welvonex.utilities where IsActive=1 and isdeleted=0",conn))
                 {
                     cmd.CommandType =  CommandType.Text;
                     using(MySqlDataAdapter da = new MySqlDataAdapter(cmd))
