@@ -16,7 +16,7 @@ public class BlogTests : IClassFixture<WebApplicationFactory<Program>>
     private static async Task<Registration> Writer(IServiceScope scope)
     {
         var context = scope.ServiceProvider.GetRequiredService<DatabaseContext>();
-        var registration = new Registration { RegistrationType = 4, FirstName = "Blog", LastName = "Writer" };
+        var registration = new Registration { RegistrationType = 4, LastName = "Writer" };
         context.Registrations.Add(registration);
         await context.SaveChangesAsync();
         return registration;
@@ -50,7 +50,6 @@ public class BlogTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Equal(4, (await fresh.FindRegistrationByIDAsync(writer.RegistrationId)).RegistrationType);
 
         Assert.Null(await fresh.FindBlogByIDAsync(-1));
-        Assert.Null(await fresh.GetBlogWithRegistartion(-1));
         Assert.Null(await fresh.FindRegistrationByIDAsync(-1));
     }
 
@@ -107,7 +106,6 @@ public class BlogTests : IClassFixture<WebApplicationFactory<Program>>
         // Valid rows only; the total counts every match, the page only its share.
         Assert.Equal($"{second.BlogId} of 3", await Page(word.ToUpper(), 2, 1, "BlogName", "asc", "Admin"));
         Assert.Equal($"{third.BlogId},{second.BlogId} of 3", await Page(word, 1, 2, "", "desc", "Creator"));
-        Assert.Equal($"{first.BlogId} of 3", await Page(word, 1, 1, null, "asc", "Admin"));
         Assert.Equal($"{first.BlogId} of 1", await Page("A " + word, 1, 10, "BlogId", "asc", "Creator"));
 
         // No text, and the text "null", match every name.

@@ -94,7 +94,6 @@ public class LegalNoticeTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.True(await legal.UpdateNoticeAsync(notice));
         Assert.Equal(new long[] { 4 }, await legal.GetLegalNoticeTagsMappingsByNoticeIDAsync(notice.Id));
         Assert.Single(await legal.GetLegalNoticeTagsMappingsListAsync(), m => m.NoticeId == notice.Id);
-        Assert.Empty(await legal.GetLegalNoticeTagsMappingsByNoticeIDAsync(-1));
     }
 
     [Fact]

@@ -129,7 +129,7 @@ public class LegalSetupTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Contains(await legal.GetListOfAllLegalCourtAsync(), c => c.CourtId == court.CourtId);
         Assert.NotNull(await legal.GetLegalCourtByIDAsync(court.CourtId));
         Assert.True(await legal.IsLegalCourtExistsAsync(court.CourtId));
-        // A court holds only its key here, so an update may find no column to write.
+        // A court holds only its key here: the update finds no column to write.
         await legal.UpdateLegalCourtsAsync(await legal.FindLegalCourtByIDAsync(court.CourtId));
         Assert.True(await legal.DeleteLegalCourt(court.CourtId));
         Assert.False(await legal.IsLegalCourtExistsAsync(court.CourtId));
