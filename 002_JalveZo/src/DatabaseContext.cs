@@ -138,8 +138,9 @@ namespace JalveZo
         public DbSet<NewsCaseMapping> NewsCaseMapping { get; set; }
         public DbSet<NotificationCaseMapping> NotificationCaseMapping { get; set; }
         /// <summary>
-        /// These two sets are filled only by the stored procedure methods below; they have no table
-        /// of their own to query.
+        /// These two sets are filled by the stored procedure methods below. ViewAppFeedCards can also
+        /// be queried as it is, through the view viewappfeedcards (002_JalveZo/sql); ViewAppForBookMark
+        /// has no table of its own to query.
         /// </summary>
         public DbSet<ViewAppFeedCards> ViewAppFeedCards { get; set; }
         public DbSet<ViewAppForBookMark> ViewAppForBookMark { get; set; }
@@ -163,6 +164,7 @@ namespace JalveZo
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
             modelBuilder.Entity<ViewAppFeedCards>().HasNoKey();
+            modelBuilder.Entity<ViewAppFeedCards>().ToView("viewappfeedcards");
             modelBuilder.Entity<ViewAppForBookMark>().HasNoKey();
         }
 

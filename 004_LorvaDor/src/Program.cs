@@ -17,6 +17,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
+using Stubs;
 using TalvoNor.UtilityModel;
 
 var builder = WebApplication.CreateBuilder(args);
@@ -24,7 +25,7 @@ var builder = WebApplication.CreateBuilder(args);
 builder.Services.AddControllersWithViews().AddRazorOptions(options => options.AreaViewLocationFormats.Add("/Views/{1}/{0}.cshtml"));
 builder.Services.AddSession();
 string connection = builder.Configuration.GetConnectionString("DatabaseContext");
-builder.Services.AddDbContext<DatabaseContext>(options => options.UseMySql(connection, new MariaDbServerVersion(new Version(10, 11))));
+builder.Services.AddDbContext<DatabaseContext>(options => options.UseMySql(connection, new MariaDbServerVersion(new Version(10, 11))).AddInterceptors(new ExecToCallInterceptor()));
 builder.Services.Configure<SmtpOptions>(builder.Configuration.GetSection("SmtpOptions"));
 builder.Services.AddScoped<IEncrypDecrypt, EncrypDecrypt>();
 builder.Services.AddScoped<IEmailService, EmailService>();
@@ -47,6 +48,8 @@ var app = builder.Build();
 using (var scope = app.Services.CreateScope())
 {
     scope.ServiceProvider.GetRequiredService<DatabaseContext>().Database.EnsureCreated();
+    // The feed card view reads the tables EnsureCreated makes; 002_JalveZo/sql ships its procedure.
+    scope.ServiceProvider.GetRequiredService<DatabaseContext>().Database.ExecuteSqlRaw("CALL CreateViewAppFeedCards()");
 }
 
 app.UseStaticFiles();
