@@ -15,8 +15,8 @@ public class FeedTests : IClassFixture<WebApplicationFactory<Program>>
 
     private record Seed(long Reg, long Industry, string Token, NewsFeeds Gst, NewsFeeds Other, CasesManagement Case, Notification Notice);
 
-    // Cards dated a century ahead, so that this run's cards are the newest in the database:
-    // a tagged GST news feed, another news feed, an accepted case and a published notification,
+    // Cards dated a century ahead and milliseconds apart, so that the cards seeded last are the
+    // newest in the database: a tagged GST news feed, another news feed, an accepted case and a published notification,
     // and an invalid news feed, a pending case and an unpublished notification that are no cards.
     private static async Task<Seed> SeedAsync(DatabaseContext db)
     {
@@ -27,10 +27,10 @@ public class FeedTests : IClassFixture<WebApplicationFactory<Program>>
         var tag = new NewsFeedsTag { NewsFeedTagName = token };
         db.AddRange(reg, industry, tag);
         await db.SaveChangesAsync();
-        NewsFeeds News(string title, int minutes, bool valid = true) =>
-            new NewsFeeds { Title = title, Url = title + "-url", IsValid = valid, CreatedBy = reg.RegistrationId, ModifiedDate = at.AddMinutes(minutes) };
-        CasesManagement Case(string title, int status, int minutes) =>
-            new CasesManagement { Title = title, Url = title + "-url", CaseStatus = status, CreatedBy = reg.RegistrationId, IndustryId = industry.IndustryId, ModifiedAt = at.AddMinutes(minutes) };
+        NewsFeeds News(string title, int ms, bool valid = true) =>
+            new NewsFeeds { Title = title, Url = title + "-url", IsValid = valid, CreatedBy = reg.RegistrationId, ModifiedDate = at.AddMilliseconds(ms) };
+        CasesManagement Case(string title, int status, int ms) =>
+            new CasesManagement { Title = title, Url = title + "-url", CaseStatus = status, CreatedBy = reg.RegistrationId, IndustryId = industry.IndustryId, ModifiedAt = at.AddMilliseconds(ms) };
         Notification Notice(string title, int status) =>
             new Notification { Title = title, Url = title + "-url", Status = status, CreatedBy = reg.RegistrationId, ModifiedAt = at };
         var seed = new Seed(reg.RegistrationId, industry.IndustryId, token,
