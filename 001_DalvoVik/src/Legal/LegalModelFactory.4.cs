@@ -224,13 +224,11 @@ namespace DalvoVik.Legal
                 data.ModifiedBy = registrationID;
                 data.Remark = "Remove Case";
                 _context.CasesManagementLog.Add(data);
-                // This save writes the "Remove Case" log row and also carries out the pending
-                // delete. The final save then usually has nothing left to write.
-                await _context.SaveChangesAsync();
             }
 
 
-            // The result is true only when this last save writes at least one row.
+            // This save writes the "Remove Case" log row together with the pending delete, and
+            // the result is true when at least one row was written.
             return Convert.ToBoolean(await _context.SaveChangesAsync());
         }
         /// <summary>
