@@ -52,6 +52,8 @@ public class CaseTests : IClassFixture<WebApplicationFactory<Program>>
             Assert.True(await service.UpdateCasesManagement(found, "[{}]", "[]", "[{},{}]", "[]", "7", "8", "9", owner));
             var changed = await service.FindCasesManagementByIDAsync(caseId);
             Assert.Equal((1, 0, 2, 0), (changed.party.Count, changed.Judge.Count, changed.Counsel.Count, changed.RespondentCounsel.Count));
+            // Links left null or empty stay as they are.
+            Assert.True(await service.UpdateCasesManagement(changed, "[{}]", "[]", "[]", "[]", null, "", null, owner));
             Assert.Equal(new long[] { 7 }, context.CaseMapping.Where(m => m.CaseID == caseId).Select(m => m.MultiCaseId).ToArray());
             Assert.Equal(new long[] { 8 }, context.NotificationCaseMapping.Where(m => m.CaseID == caseId).Select(m => m.MultiNotificationId).ToArray());
             Assert.Equal(new long[] { 9 }, context.NewsCaseMapping.Where(m => m.CaseID == caseId).Select(m => m.MultiNewsId).ToArray());
@@ -60,7 +62,7 @@ public class CaseTests : IClassFixture<WebApplicationFactory<Program>>
             Assert.True(await service.UpdateCasesManagementAsync(changed));
             Assert.True(await service.DeleteCasesManagementAsync(changed, owner));
             Assert.False(context.CasesManagement.Any(c => c.CaseID == caseId));
-            Assert.Equal(new[] { "Add new Case", "Update Case", "Update Case", "Remove Case" }, Logs(context, caseId));
+            Assert.Equal(new[] { "Add new Case", "Update Case", "Update Case", "Update Case", "Remove Case" }, Logs(context, caseId));
         }
     }
 
