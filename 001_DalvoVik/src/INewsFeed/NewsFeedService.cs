@@ -470,7 +470,7 @@ namespace DalvoVik.INewsFeed
                 else
                 {
 
-                    List<long> Interest = _context.UserInterests.Where(p => p.RegistrationId == RegistrationId).Select(p => p.UserInterestId).ToList();
+                    List<long> Interest = _context.UserInterests.Where(p => p.RegistrationId == RegistrationId).Select(p => p.NewsFeedTagId).ToList();
                     if (!Interest.Any())
                     {
                         TotalCount = await _context.NewsFeeds.Include(p => p.NewsTags).ThenInclude(p => p.NewsFeedsTag).Where(p => p.Title.ToLower().
