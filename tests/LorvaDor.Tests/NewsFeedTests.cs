@@ -39,6 +39,9 @@ public class NewsFeedTests : IClassFixture<WebApplicationFactory<Program>>
 
     private JObject Find(long id) => JObject.Parse((string)JObject.Parse(Get<INewsFeed>().GetNewsFeedById(id))["Data"]);
 
+    // With no valid news left the list is a failure without data.
+    private static JArray Listed(string json) => JArray.Parse((string)JObject.Parse(json)["Data"] ?? "[]");
+
     [Fact]
     public async Task AddUpdateStatusDeleteWithTagsAndLogRows()
     {
@@ -58,8 +61,8 @@ public class NewsFeedTests : IClassFixture<WebApplicationFactory<Program>>
 
         Assert.True((bool)JObject.Parse(Get<INewsFeed>().DeleteNewsFeed(user, id))["IsSuccess"]);
         Assert.False((bool)Find(id)["IsValid"]);
-        Assert.DoesNotContain(JArray.Parse((string)JObject.Parse(Get<INewsFeed>().ListOfNewsFeeds())["Data"]), n => (long)n["NewsFeedId"] == id);
-        Assert.DoesNotContain(JArray.Parse((string)JObject.Parse(Get<INewsFeed>().ListOfNewsFeeds(user))["Data"]), n => (long)n["NewsFeedId"] == id);
+        Assert.DoesNotContain(Listed(Get<INewsFeed>().ListOfNewsFeeds()), n => (long)n["NewsFeedId"] == id);
+        Assert.DoesNotContain(Listed(Get<INewsFeed>().ListOfNewsFeeds(user)), n => (long)n["NewsFeedId"] == id);
         var remarks = Get<DatabaseContext>().NewsFeedsLog.Where(l => l.NewsFeedId == id).OrderBy(l => l.NewsFeedsLogId).Select(l => l.Remarks).ToList();
         Assert.Equal(new[] { "Add News", "Update News", "Update News", "Update News", "Delete News" }, remarks);
         Assert.Equal(0, Get<DatabaseContext>().NewsTagsMapping.Count(m => m.NewsFeedId == id && m.NewsFeedTagId != t3));
