@@ -16,8 +16,6 @@ CREATE DATABASE IF NOT EXISTS talvonor;
 CREATE USER IF NOT EXISTS 'lorvador'@'localhost' IDENTIFIED BY 'lorvador';
 GRANT ALL PRIVILEGES ON welvonex.* TO 'lorvador'@'localhost';
 GRANT ALL PRIVILEGES ON talvonor.* TO 'lorvador'@'localhost';
-GRANT ALL PRIVILEGES ON \`talvonor%\`.* TO 'lorvador'@'localhost';
-GRANT ALL PRIVILEGES ON \`welvonex%\`.* TO 'lorvador'@'localhost';
 SQL
 for f in 004_LorvaDor/sql/*.sql; do [ -f "$f" ] && mariadb welvonex < "$f"; done
 for f in 002_JalveZo/sql/*.sql; do [ -f "$f" ] && mariadb talvonor < "$f"; done
