@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text.RegularExpressions;
 using LorvaDor.Models;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
@@ -256,6 +257,16 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.DoesNotContain("title" + tag, await Page(client, "/Admin/Posts/ViewPostDetails?PostId=" + (post + 1000000)));
     }
 
+    /// <summary>Presses the Delete page's button (its form with the page's antiforgery token): back to Index, the row gone.</summary>
+    private static async Task ConfirmDelete(HttpClient client, string controller, long id)
+    {
+        string page = await Page(client, $"/Admin/{controller}/Delete/{id}");
+        var form = Regex.Match(page, "<form action=\"([^\"]+)\" method=\"post\">[\\s\\S]*name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"");
+        var response = await client.PostAsync(form.Groups[1].Value, Fields(("__RequestVerificationToken", form.Groups[2].Value)));
+        Assert.Equal($"/Admin/{controller}", response.Headers.Location?.OriginalString);
+        Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/Admin/{controller}/Details/{id}")).StatusCode);
+    }
+
     [Fact]
     public async Task SubCategoryPagesOverEf()
     {
@@ -270,6 +281,7 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Contains("sub" + tag, await Page(client, "/Admin/SubCategory/Delete/" + rows.SubCategory));
         foreach (var url in new[] { "Details", "Delete", "Details/" + (rows.SubCategory + 1000000), "Delete/" + (rows.SubCategory + 1000000) })
             Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/Admin/SubCategory/" + url)).StatusCode);
+        await ConfirmDelete(client, "SubCategory", rows.SubCategory);
     }
 
     [Fact]
@@ -288,6 +300,7 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Contains("sub" + tag, delete);
         foreach (var url in new[] { "Details", "Delete", "Details/" + (id + 1000000), "Delete/" + (id + 1000000) })
             Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/Admin/SubSubCategories/" + url)).StatusCode);
+        await ConfirmDelete(client, "SubSubCategories", id);
     }
 
     [Fact]

@@ -54,5 +54,16 @@ namespace LorvaDor.Controllers
             return View(subCategory);
         }
 
+        // POST: Admin/SubCategories/Delete/5
+        [HttpPost, ActionName("Delete")]
+        [ValidateAntiForgeryToken]
+        public async Task<IActionResult> DeleteConfirmed(int id)
+        {
+            var subCategory = await _context.SubCategory.FirstOrDefaultAsync(m => m.SubCategoryId == id);
+            _context.SubCategory.Remove(subCategory);
+            await _context.SaveChangesAsync();
+            return RedirectToAction(nameof(Index));
+        }
+
     }
 }

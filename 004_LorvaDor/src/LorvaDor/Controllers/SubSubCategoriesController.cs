@@ -57,5 +57,16 @@ namespace LorvaDor.Controllers
             return View(subSubCategory);
         }
 
+        // POST: Admin/SubSubCategories/Delete/5
+        [HttpPost, ActionName("Delete")]
+        [ValidateAntiForgeryToken]
+        public async Task<IActionResult> DeleteConfirmed(int id)
+        {
+            var subSubCategory = await _context.SubSubCategory.FirstOrDefaultAsync(m => m.SubSubCategoryId == id);
+            _context.SubSubCategory.Remove(subSubCategory);
+            await _context.SaveChangesAsync();
+            return RedirectToAction(nameof(Index));
+        }
+
     }
 }
