@@ -105,8 +105,8 @@ public class ActTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Equal(1, found.Item2);
         Assert.Equal(other, (long)JArray.Parse(found.Item1)[0]["Registration"]["RegistrationId"]);
 
-        // The count lowercases the role and keeps only the associate's valid acts.
-        Assert.Equal(2, await service.CountACTAsync(status, "associate", associate));
+        // The count lowercases the role and agrees with the associate's admin page total.
+        Assert.Equal(page.Item2, await service.CountACTAsync(status, "associate", associate));
         Assert.Equal(4, await service.CountACTAsync(status, "Admin", associate));
     }
 }

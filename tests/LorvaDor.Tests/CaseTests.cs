@@ -39,6 +39,14 @@ public class CaseTests : IClassFixture<WebApplicationFactory<Program>>
             caseId = saved.CaseID;
             Assert.False(await service.SaveCasesManagementAsync(new CasesManagement { Title = name, Url = name + "x", CreatedBy = owner }, "[]", "[]", "[]", "[]", "1", null, null, owner));
             Assert.False(await service.SaveCasesManagementAsync(new CasesManagement { Title = name + "x", Url = name, CreatedBy = owner }, "[]", "[]", "[]", "[]", "1", null, null, owner));
+
+            // With empty lists and no links the case is still stored, and so is an update of it.
+            var bare = new CasesManagement { Title = name + "e", Url = name + "e", CreatedBy = owner, ModifiedAt = DateTime.Now };
+            Assert.True(await service.SaveCasesManagementAsync(bare, "[]", "[]", "[]", "[]", null, null, null, owner));
+            bare.CaseStatus = 2;
+            Assert.True(await service.UpdateCasesManagement(bare, "[]", "[]", "[]", "[]", null, null, null, owner));
+            Assert.Equal(2, context.CasesManagement.AsNoTracking().Single(c => c.CaseID == bare.CaseID).CaseStatus);
+            Assert.Equal(new[] { "Add new Case", "Update Case" }, Logs(context, bare.CaseID));
         }
         using (var scope = _factory.Services.CreateScope())
         {

@@ -100,8 +100,8 @@ public class CircularTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Equal(1, found.Item2);
         Assert.Equal(other, (long)JArray.Parse(found.Item1)[0]["Registration"]["RegistrationId"]);
 
-        // The count lowercases the role and keeps only the agency's valid circulars.
-        Assert.Equal(2, await service.CountCircularAsync(status, "agency", agency));
+        // The count lowercases the role and agrees with the agency's admin page total.
+        Assert.Equal(page.Item2, await service.CountCircularAsync(status, "agency", agency));
         Assert.Equal(4, await service.CountCircularAsync(status, "Admin", agency));
     }
 }

@@ -116,10 +116,10 @@ public class LegalNoticeTests : IClassFixture<WebApplicationFactory<Program>>
         async Task<long[]> List(long by, int status, string role, int regType, int cat, int typ, int page = 1, int size = 10) =>
             (await legal.GetValidLegalNoticeListByCreatedBy(by, status, role, regType, cat, typ, page, size)).Select(n => n.Id).ToArray();
 
-        // A citizen sees only its own valid rows, and nothing once a category or type filter is set.
+        // A citizen sees only its own valid rows, narrowed by the filters as its count is.
         var citizen = await List(u, 1, "Citizen", 0, 0, 0);
         Assert.Equal(new[] { ownOtherType.Id, own.Id }, citizen);
-        Assert.Empty(await List(u, 1, "citizen", 0, c, 0));
+        Assert.Equal(new[] { own.Id }, await List(u, 1, "citizen", 0, c, t));
         Assert.Equal(1, await legal.GetValidLegalNoticeCount(u, 1, "Citizen", 0, c, t));
 
         // Admin sees every creator's valid rows of the status, newest first, narrowed by the filters.
@@ -134,6 +134,7 @@ public class LegalNoticeTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Equal(1, await legal.GetValidLegalNoticeCount(u, 2, "Creator", 0, c, 0));
         Assert.Empty(await List(admin.RegistrationId, 2, "Creator", 0, c, 0));
         Assert.Equal(new[] { byAdmin.Id, ownOtherType.Id, own.Id }, await List(admin.RegistrationId, 1, "Creator", 0, c, 0));
+        Assert.Equal(3, await legal.GetValidLegalNoticeCount(admin.RegistrationId, 1, "Creator", 0, c, 0));
         Assert.Equal(new[] { ownOtherType.Id }, await List(admin.RegistrationId, 1, "Creator", 2, c, (int)otherType.TypeId));
         Assert.Equal(1, await legal.GetValidLegalNoticeCount(admin.RegistrationId, 1, "Creator", 2, c, (int)otherType.TypeId));
     }

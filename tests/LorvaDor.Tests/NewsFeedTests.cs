@@ -75,7 +75,8 @@ public class NewsFeedTests : IClassFixture<WebApplicationFactory<Program>>
         string key = Guid.NewGuid().ToString("N");
         long mine = Add("a" + key, user, 3, tag.ToString());
         long theirs = Add("b" + key, other, 3, tag.ToString());
-        Add("c" + key, user, 4, tag.ToString());
+        long later = Add("c" + key, user, 4, tag.ToString());
+        Assert.Equal(new[] { mine, later }, Listed(Get<INewsFeed>().ListOfNewsFeeds(user)).Select(n => (long)n["NewsFeedId"]).OrderBy(i => i));
 
         var own = await Get<INewsFeed>().GetNewsData(key, 1, 10, null, "asc", "User", user, 3);
         Assert.Equal(1, own.Item2);

@@ -35,6 +35,7 @@ public class StateTests : IClassFixture<WebApplicationFactory<Program>>
         int valid = List(Service().ListOfState()).Count;
         Assert.Equal(valid, (await Service().GetStateData("null", 1, 1, null, null)).Item2);
         Assert.Equal(valid, (await Service().GetStateData("", 1, 1, null, null)).Item2);
+        Assert.Equal(name + "b", (string)JArray.Parse((await Service().GetStateData(name, 1, 1, null, "desc")).Item1).Single()["StateName"]);
 
         Assert.True((bool)JObject.Parse(Service().DeleteState(1, id))["IsSuccess"]);
         Assert.DoesNotContain(List(Service().ListOfState()), s => (int)s["StateId"] == id);
@@ -60,6 +61,7 @@ public class StateTests : IClassFixture<WebApplicationFactory<Program>>
         var page = await Service().GetCityData(name, 2, 1, null, null);
         Assert.Equal(2, page.Item2);
         Assert.Equal(plain, (int)JArray.Parse(page.Item1).Single()["CityId"]);
+        Assert.Equal(name + "b", (string)JArray.Parse((await Service().GetCityData(name, 1, 1, null, "desc")).Item1).Single()["CityName"]);
         Assert.Equal(List(Service().ListOfCity()).Count, (await Service().GetCityData("null", 1, 1, null, null)).Item2);
 
         Assert.True((bool)JObject.Parse(Service().DeleteCity(1, plain))["IsSuccess"]);

@@ -50,10 +50,10 @@ namespace DalvoVik.INewsFeed
 
         public string ListOfNewsFeeds(long RegistrationId)
         {
-            if (_context.NewsFeeds.Count(p => p.IsValid == true) > 0)
+            if (_context.NewsFeeds.Count(p => p.CreatedBy == RegistrationId && p.IsValid == true) > 0)
             {
                 ResponseMessage.IsSuccess = true;
-                ResponseMessage.Data = JsonConvert.SerializeObject(_context.NewsFeeds.Where(p => p.IsValid == true).ToList());
+                ResponseMessage.Data = JsonConvert.SerializeObject(_context.NewsFeeds.Where(p => p.CreatedBy == RegistrationId && p.IsValid == true).ToList());
             }
             else
             {

@@ -268,9 +268,9 @@ namespace DalvoVik.Legal
             // A null role throws here, because ToLower is called on it.
             if (_Roles.ToLower() == Constants.RegistrationType.Associate.ToString().ToLower())
             {
-                // For associates, only valid acts they created are counted. Every other role
-                // counts all acts with the given status, whether or not they are valid.
-                TotalCount = await _context.ACT.Where(p => p.IsValid == true && p.Status == Status && p.CreatedBy == registrationID).CountAsync();
+                // For associates, only the acts they created are counted. Every other role counts
+                // all acts with the given status. Valid or not, as GetACTForAdmin lists them.
+                TotalCount = await _context.ACT.Where(p => p.Status == Status && p.CreatedBy == registrationID).CountAsync();
             }
             else
             {

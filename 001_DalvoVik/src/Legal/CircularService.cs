@@ -194,11 +194,11 @@ namespace DalvoVik.Legal
         {
             int circulars = 0;
 
-            // Agency users count only their own valid circulars with the given status; every other
-            // role counts all circulars with that status, valid or not.
+            // Agency users count only their own circulars with the given status; every other role
+            // counts all circulars with that status. Valid or not, as GetCircularForAdmin lists them.
             if (_Roles.ToLower() == Constants.RegistrationType.Agency.ToString().ToLower())
             {
-                circulars = await _context.Circular.Where(p => p.IsValid == true && p.Status == Status && p.CreatedBy == registrationID).CountAsync();
+                circulars = await _context.Circular.Where(p => p.Status == Status && p.CreatedBy == registrationID).CountAsync();
             }
             else
             {

@@ -171,15 +171,9 @@ namespace DalvoVik.Legal
             // The role is compared case-insensitively. A null role throws before any query runs.
             if (_Roles.ToLower() == Constants.RegistrationType.Citizen.ToString().ToLower())
             {
-                // A citizen's list is queried only when both the category and type filters are 0.
-                // With either filter set, this role gets an empty list.
-                if (LegalCategory == 0 && LegalTypes == 0)
-                {
-                    // A zero filter compares the column with itself, so it matches every row. For
-                    // example, a category of 0 with a type of 5 keeps only type 5 in any category.
-                    LegalNotice = await _context.LegalNotice.Include(p => p.Registration).Include(p => p.LegalType).Where(p => p.IsValid == true && p.Status == status && p.CreatedBy == registrationID && p.CategoryId == ((LegalCategory == 0) ? p.CategoryId : LegalCategory) && p.TypeId == ((LegalTypes == 0) ? p.TypeId : LegalTypes)).ToListAsync();
-
-                }
+                // A zero filter compares the column with itself, so it matches every row. For
+                // example, a category of 0 with a type of 5 keeps only type 5 in any category.
+                LegalNotice = await _context.LegalNotice.Include(p => p.Registration).Include(p => p.LegalType).Where(p => p.IsValid == true && p.Status == status && p.CreatedBy == registrationID && p.CategoryId == ((LegalCategory == 0) ? p.CategoryId : LegalCategory) && p.TypeId == ((LegalTypes == 0) ? p.TypeId : LegalTypes)).ToListAsync();
             }
             else if (_Roles.ToLower() == Constants.RegistrationType.Admin.ToString().ToLower())
             {
@@ -226,8 +220,6 @@ namespace DalvoVik.Legal
             // Change both methods together.
             if (_Roles.ToLower() == Constants.RegistrationType.Citizen.ToString().ToLower())
             {
-                // Unlike the list method, the citizen count applies the category and type filters
-                // whatever their values.
                 legalNotice = Convert.ToInt32(await _context.LegalNotice.Include(p => p.Registration).Include(p => p.LegalType).CountAsync(p => p.IsValid == true && p.Status == status && p.CreatedBy == registrationID && p.CategoryId == ((LegalCategory == 0) ? p.CategoryId : LegalCategory) && p.TypeId == ((LegalTypes == 0) ? p.TypeId : LegalTypes)));
 
             }
@@ -258,9 +250,7 @@ namespace DalvoVik.Legal
                 }
                 else
                 {
-                    // This count keeps only registrations whose type is not 1. The list for the
-                    // same arguments applies no registration-type filter.
-                    legalNotice = Convert.ToInt32(await _context.LegalNotice.Include(p => p.Registration).Include(p => p.LegalType).CountAsync(p => p.IsValid == true && p.Status == status && p.Registration.RegistrationType != 1 && p.CategoryId == ((LegalCategory == 0) ? p.CategoryId : LegalCategory) && p.TypeId == ((LegalTypes == 0) ? p.TypeId : LegalTypes)));
+                    legalNotice = Convert.ToInt32(await _context.LegalNotice.Include(p => p.Registration).Include(p => p.LegalType).CountAsync(p => p.IsValid == true && p.Status == status && p.CategoryId == ((LegalCategory == 0) ? p.CategoryId : LegalCategory) && p.TypeId == ((LegalTypes == 0) ? p.TypeId : LegalTypes)));
 
                 }
 

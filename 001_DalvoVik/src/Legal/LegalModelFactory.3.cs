@@ -297,10 +297,9 @@ namespace DalvoVik.Legal
                         respondentcounsel.ForEach(p => p.CaseID = _CasesManagement.CaseID);
                         await _context.AddRangeAsync(respondentcounsel);
                     }
-                    // Commit depends on this final save writing at least one row. If no child or
-                    // link rows were added or removed since the last flush, this returns 0 and the
-                    // case update and its log are rolled back.
-                    result = await _context.SaveChangesAsync();
+                    // The case row is already written, so the update commits whether or not this
+                    // final save has child or link rows to write.
+                    result += await _context.SaveChangesAsync();
                     if (Convert.ToBoolean(result))
                     {
                         Transaction.Commit();

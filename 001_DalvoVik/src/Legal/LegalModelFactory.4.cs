@@ -72,9 +72,6 @@ namespace DalvoVik.Legal
                             data.ModifiedBy = registrationID;
                             data.Remark = "Add new Case";
                             _context.CasesManagementLog.Add(data);
-                            // This save makes the "Add new Case" log row permanent inside the same
-                            // transaction. A rollback after this point also discards the log row.
-                            await _context.SaveChangesAsync();
                         }
 
                         //Linked Cases
@@ -170,10 +167,9 @@ namespace DalvoVik.Legal
                             respondentcounsel.ForEach(p => p.CaseID = _CasesManagement.CaseID);
                             await _context.AddRangeAsync(respondentcounsel);
                         }
-                        // A single save writes all link rows, parties, judges and counsel
-                        // together. The transaction is committed only if that save writes at least
-                        // one row. A case with no links and empty lists gets no commit here and is
-                        // rolled back when the transaction is disposed.
+                        // A single save writes the "Add new Case" log row, all link rows, parties,
+                        // judges and counsel together. The log row makes it write at least one
+                        // row, so a case with no links and empty lists is committed too.
                         if (Convert.ToBoolean(await _context.SaveChangesAsync()))
                         {
                             Transaction.Commit();

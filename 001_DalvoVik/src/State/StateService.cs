@@ -203,10 +203,9 @@ namespace DalvoVik.State
                 // The count and the page query use the same filter, so the total matches the rows
                 // that paging walks through; change both together.
                 TotalCount = await _context.States.Where(p => p.StateName.ToLower().Contains(hasSearchText ? SearchText.ToLower() : p.StateName.ToLower()) && p.IsValid == true).CountAsync();
-                // The ordering is fixed to StateName ascending; the OrderBy and OrderDir arguments
-                // are not applied. Skip is (PageNumber - 1) * PageSize, so page 3 of size 10 skips
-                // 20 rows and takes rows 21 to 30; PageNumber must be 1 or more.
-                data = await _context.States.Where(p => p.IsValid == true && p.StateName.ToLower().Contains(hasSearchText ? SearchText.ToLower() : p.StateName.ToLower())).AsQueryable().OrderBy("StateName", "ASC").Skip((PageNumber - 1) * PageSize).Take(PageSize).ToListAsync();
+                // Sorted by OrderBy and OrderDir. Skip is (PageNumber - 1) * PageSize, so page 3
+                // of size 10 skips 20 rows and takes rows 21 to 30; PageNumber must be 1 or more.
+                data = await _context.States.Where(p => p.IsValid == true && p.StateName.ToLower().Contains(hasSearchText ? SearchText.ToLower() : p.StateName.ToLower())).AsQueryable().OrderBy(OrderBy, OrderDir).Skip((PageNumber - 1) * PageSize).Take(PageSize).ToListAsync();
                 return new Tuple<string, int>((data.SerializeObjectWithLoopHandling()), TotalCount);
             }
             catch (Exception)
@@ -470,9 +469,9 @@ namespace DalvoVik.State
                 // city.
                 var hasSearchText = string.IsNullOrWhiteSpace(SearchText) || SearchText != "null";
                 TotalCount = await _context.City.Where(p => p.CityName.ToLower().Contains(hasSearchText ? SearchText.ToLower() : p.CityName.ToLower()) && p.IsValid == true).CountAsync();
-                // Sorting is always CityName ascending, whatever OrderBy and OrderDir say; Skip
-                // works as in GetStateData, so PageNumber starts at 1.
-                data = await _context.City.Where(p => p.IsValid == true && p.CityName.ToLower().Contains(hasSearchText ? SearchText.ToLower() : p.CityName.ToLower())).AsQueryable().OrderBy("CityName", "ASC").Skip((PageNumber - 1) * PageSize).Take(PageSize).ToListAsync();
+                // Sorted by OrderBy and OrderDir; Skip works as in GetStateData, so PageNumber
+                // starts at 1.
+                data = await _context.City.Where(p => p.IsValid == true && p.CityName.ToLower().Contains(hasSearchText ? SearchText.ToLower() : p.CityName.ToLower())).AsQueryable().OrderBy(OrderBy, OrderDir).Skip((PageNumber - 1) * PageSize).Take(PageSize).ToListAsync();
                 // The total is the full filtered count, not the size of this page, so callers can
                 // work out the number of pages.
                 return new Tuple<string, int>((data.SerializeObjectWithLoopHandling()), TotalCount);
