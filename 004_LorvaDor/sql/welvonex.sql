@@ -62,6 +62,7 @@ CREATE TABLE IF NOT EXISTS utilities (
     FileName VARCHAR(500) NULL,
     IconUrl VARCHAR(500) NULL,
     CategoryType VARCHAR(200) NULL,
+    UserId BIGINT NULL,
     InsertedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     UpdatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP ON UPDATE CURRENT_TIMESTAMP,
     IsActive TINYINT(1) NOT NULL DEFAULT 1,
@@ -156,14 +157,15 @@ BEGIN
 END //
 
 CREATE PROCEDURE Usp_AddUpdateUploadUtilities(IN _UtilityId BIGINT, IN `_FileName` VARCHAR(500), IN _UtilityType VARCHAR(200),
-    IN _IconUrl VARCHAR(500), IN IsActive TINYINT, IN Isdeleted TINYINT)
+    IN _IconUrl VARCHAR(500), IN _UserId BIGINT, IN IsActive TINYINT, IN Isdeleted TINYINT)
 BEGIN
     IF _UtilityId IS NULL THEN
-        INSERT INTO utilities (FileName, CategoryType, IconUrl, IsActive, IsDeleted)
-        VALUES (`_FileName`, _UtilityType, _IconUrl, IsActive, Isdeleted);
+        INSERT INTO utilities (FileName, CategoryType, IconUrl, UserId, IsActive, IsDeleted)
+        VALUES (`_FileName`, _UtilityType, _IconUrl, _UserId, IsActive, Isdeleted);
     ELSE
         UPDATE utilities u SET u.FileName = COALESCE(`_FileName`, u.FileName),
             u.CategoryType = COALESCE(_UtilityType, u.CategoryType), u.IconUrl = COALESCE(_IconUrl, u.IconUrl),
+            u.UserId = COALESCE(_UserId, u.UserId),
             u.IsActive = COALESCE(IsActive, u.IsActive), u.IsDeleted = COALESCE(Isdeleted, u.IsDeleted)
         WHERE u.UtilityId = _UtilityId;
     END IF;

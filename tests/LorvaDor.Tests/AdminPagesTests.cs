@@ -72,6 +72,9 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
 
     private static string Tag() => Guid.NewGuid().ToString("N")[..10];
 
+    /// <summary>The antiforgery token that a page's forms carry.</summary>
+    private static string Token(string page) => Regex.Match(page, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
+
     /// <summary>A user, a category and a sub-category of it; returns their ids.</summary>
     private static (long User, long Category, long SubCategory) Rows(string tag)
     {
@@ -92,6 +95,15 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
             Assert.Equal("/Admin/Home/Login", response.Headers.Location?.OriginalString);
         }
         Assert.Contains("name=\"Password\"", await Page(anonymous, "/Admin/Home/Login"));
+        // The posts that write rows and files need the session too.
+        string tag = Tag();
+        foreach (var (url, file) in new[] { ("Category/CreateCategory", "file"), ("SubCategories/CreateSubCategory", "file"), ("SubSubCategory/CreateSubSubCategory", "file"), ("SubSubCategory/SubSubCategoryMapping", null), ("Utilities/UploadFiles", "myFiles"), ("Utilities/UploadFilesByUserId", "myFiles") })
+        {
+            var response = await anonymous.PostAsync("/Admin/" + url, Upload(file, file == null ? null : "anon" + tag + ".png",
+                ("CreateCategory", "anon" + tag), ("Countrydata", "x"), ("subcategory", "anon" + tag), ("subsubcategory", "anon" + tag), ("UserId", "1"), ("typeid", "1"), ("categoryid", "1"), ("SubSubCategory", "1")));
+            Assert.Equal("/Admin/Home/Login", response.Headers.Location?.OriginalString);
+        }
+        Assert.Equal(0L, Convert.ToInt64(Sql("SELECT (SELECT COUNT(*) FROM category WHERE CategoryName = @p0) + (SELECT COUNT(*) FROM subcategory WHERE SubCategoryName = @p0) + (SELECT COUNT(*) FROM utilities WHERE FileName = @p1)", "anon" + tag, "anon" + tag + ".png")));
         var wrong = await anonymous.PostAsync("/Admin/Home/Login", Fields(("UserName", "admin"), ("Password", "wrong" + Tag())));
         Assert.Equal(HttpStatusCode.OK, wrong.StatusCode);
         Assert.Contains("Wrong user name or password.", await wrong.Content.ReadAsStringAsync());
@@ -138,9 +150,10 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
         string newIcon = (string)Sql("SELECT CategoryIconUrl FROM category WHERE CategoryId = @p0", id);
         Assert.NotEqual(icon, newIcon);
         Assert.EndsWith(".jpg", newIcon);
-        Assert.Contains(newIcon, await Page(client, "/Admin/Category/GetCategories"));
+        list = await Page(client, "/Admin/Category/GetCategories");
+        Assert.Contains(newIcon, list);
 
-        var deleted = await client.GetAsync("/Admin/Category/DeleteCategory/" + id);
+        var deleted = await client.PostAsync("/Admin/Category/DeleteCategory/" + id, Fields(("__RequestVerificationToken", Token(list))));
         Assert.Equal("/Admin/Category/GetCategories", deleted.Headers.Location?.OriginalString);
         Assert.Equal(1L, Convert.ToInt64(Sql("SELECT IsDeleted FROM category WHERE CategoryId = @p0", id)));
         Assert.DoesNotContain("renamed" + tag, await Page(client, "/Admin/Category/GetCategories"));
@@ -155,6 +168,9 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
         await Page(client, "/Admin/SubCategories/Index");
         Assert.Contains("cat" + tag, await Page(client, "/Admin/SubCategories/CreateSubCategory"));
 
+        Assert.Equal("please check the extension", await Json(await client.PostAsync("/Admin/SubCategories/CreateSubCategory",
+            Upload("file", null, ("category", rows.Category.ToString()), ("subcategory", "none" + tag), ("UserId", rows.User.ToString())))));
+        Assert.Equal(0L, Convert.ToInt64(Sql("SELECT COUNT(*) FROM subcategory WHERE SubCategoryName = @p0", "none" + tag)));
         Assert.Equal("File upload success", await Json(await client.PostAsync("/Admin/SubCategories/CreateSubCategory",
             Upload("file", "icon.jpeg", ("category", rows.Category.ToString()), ("subcategory", "made" + tag), ("UserId", rows.User.ToString())))));
         long id = Convert.ToInt64(Sql("SELECT SubCategoryId FROM subcategory WHERE SubCategoryName = @p0", "made" + tag));
@@ -169,9 +185,13 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
             Upload("file", null, ("SubCategoryName", "renamed" + tag), ("Subcategoryid", id.ToString())))));
         Assert.Equal(icon, (string)Sql("SELECT SubCategoryIconUrl FROM subcategory WHERE SubCategoryId = @p0", id));
         Assert.Equal(rows.Category, Convert.ToInt64(Sql("SELECT CategoryId FROM subcategory WHERE SubCategoryId = @p0", id)));
-        Assert.Contains("renamed" + tag, await Page(client, "/Admin/SubCategories/GetSubCategories"));
+        list = await Page(client, "/Admin/SubCategories/GetSubCategories");
+        Assert.Contains("renamed" + tag, list);
 
-        var deleted = await client.GetAsync("/Admin/SubCategories/DeleteSubCategory/" + id);
+        // A plain link (GET) deletes nothing; the list's Delete button posts with the page's token.
+        Assert.Equal(HttpStatusCode.MethodNotAllowed, (await client.GetAsync("/Admin/SubCategories/DeleteSubCategory/" + id)).StatusCode);
+        Assert.Equal(0L, Convert.ToInt64(Sql("SELECT IsDeleted FROM subcategory WHERE SubCategoryId = @p0", id)));
+        var deleted = await client.PostAsync("/Admin/SubCategories/DeleteSubCategory/" + id, Fields(("__RequestVerificationToken", Token(list))));
         Assert.Equal("/Admin/SubCategories/GetSubCategories", deleted.Headers.Location?.OriginalString);
         Assert.DoesNotContain("renamed" + tag, await Page(client, "/Admin/SubCategories/GetSubCategories"));
     }
@@ -199,9 +219,10 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
             Upload("file", null, ("SubSubCategoryName", "renamed" + tag), ("subsubcategoryid", id.ToString())))));
         Assert.Equal(icon, (string)Sql("SELECT SubSubCategoryIconUrl FROM subsubcategory WHERE SubSubCategoryId = @p0", id));
         Assert.Equal(4L, Convert.ToInt64(Sql("SELECT Type FROM subsubcategory WHERE SubSubCategoryId = @p0", id)));
-        Assert.Contains("renamed" + tag, await Page(client, "/Admin/SubSubCategory/GetSubSubCategories"));
+        list = await Page(client, "/Admin/SubSubCategory/GetSubSubCategories");
+        Assert.Contains("renamed" + tag, list);
 
-        var deleted = await client.GetAsync("/Admin/SubSubCategory/DeleteSubSubCategory/" + id);
+        var deleted = await client.PostAsync("/Admin/SubSubCategory/DeleteSubSubCategory/" + id, Fields(("__RequestVerificationToken", Token(list))));
         Assert.Equal("/Admin/SubSubCategory/GetSubSubCategories", deleted.Headers.Location?.OriginalString);
         Assert.DoesNotContain("renamed" + tag, await Page(client, "/Admin/SubSubCategory/GetSubSubCategories"));
     }
@@ -218,28 +239,28 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
         Func<long, object> type = sub => Sql("SELECT Type FROM subcategory WHERE SubCategoryId = @p0", sub);
         Func<long, long> category = sub => Convert.ToInt64(Sql("SELECT CategoryId FROM subcategory WHERE SubCategoryId = @p0", sub));
 
-        // Type 1: the selected sub-category takes the type; the others take the type and the category.
+        // Type 1: the selected sub-category takes the type and the category; the others stay as they are.
         Assert.Equal("Updated", await Json(await client.PostAsync("/Admin/SubSubCategory/SubSubCategoryMapping",
             Fields(("UserId", rows.User.ToString()), ("typeid", "1"), ("categoryid", target.ToString()), ("SubSubCategory", rows.SubCategory.ToString())))));
         Assert.Equal(1L, Convert.ToInt64(type(rows.SubCategory)));
-        Assert.Equal(rows.Category, category(rows.SubCategory));
-        Assert.Equal(1L, Convert.ToInt64(type(other)));
-        Assert.Equal(target, category(other));
+        Assert.Equal(target, category(rows.SubCategory));
+        Assert.Equal(DBNull.Value, type(other));
+        Assert.Equal(rows.Category, category(other));
 
-        // Another type: a sub-sub-category row of that type for the selected sub-category.
+        // Another type: a sub-sub-category row of that type for the selected sub-category, which takes the type and the category.
         Assert.Equal("Updated", await Json(await client.PostAsync("/Admin/SubSubCategory/SubSubCategoryMapping",
             Fields(("UserId", rows.User.ToString()), ("typeid", "2"), ("categoryid", rows.Category.ToString()), ("SubSubCategory", rows.SubCategory.ToString())))));
         Assert.Equal(2L, Convert.ToInt64(Sql("SELECT Type FROM subsubcategory WHERE SubCategoryId = @p0 AND UserId = @p1", rows.SubCategory, rows.User)));
-        Assert.Equal(1L, Convert.ToInt64(type(rows.SubCategory)));
-        Assert.Equal(2L, Convert.ToInt64(type(other)));
-        Assert.Equal(rows.Category, category(other));
+        Assert.Equal(2L, Convert.ToInt64(type(rows.SubCategory)));
+        Assert.Equal(rows.Category, category(rows.SubCategory));
+        Assert.Equal(DBNull.Value, type(other));
 
-        // No selection: every sub-category takes the type and the category.
+        // No selection: nothing is mapped.
         Assert.Equal("Updated", await Json(await client.PostAsync("/Admin/SubSubCategory/SubSubCategoryMapping",
             Fields(("UserId", rows.User.ToString()), ("typeid", "3"), ("categoryid", target.ToString())))));
-        Assert.Equal(3L, Convert.ToInt64(type(rows.SubCategory)));
-        Assert.Equal(target, category(rows.SubCategory));
-        Assert.Equal(3L, Convert.ToInt64(type(other)));
+        Assert.Equal(2L, Convert.ToInt64(type(rows.SubCategory)));
+        Assert.Equal(rows.Category, category(rows.SubCategory));
+        Assert.Equal(DBNull.Value, type(other));
     }
 
     [Fact]
@@ -281,6 +302,11 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Contains("sub" + tag, await Page(client, "/Admin/SubCategory/Delete/" + rows.SubCategory));
         foreach (var url in new[] { "Details", "Delete", "Details/" + (rows.SubCategory + 1000000), "Delete/" + (rows.SubCategory + 1000000) })
             Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/Admin/SubCategory/" + url)).StatusCode);
+        var anonymous = Client();
+        string token = Token(await Page(anonymous, "/Admin/SubCategory/Delete/" + rows.SubCategory));
+        var refused = await anonymous.PostAsync("/Admin/SubCategory/Delete/" + rows.SubCategory, Fields(("__RequestVerificationToken", token)));
+        Assert.Equal("/Admin/Home/Login", refused.Headers.Location?.OriginalString);
+        await Page(client, "/Admin/SubCategory/Details/" + rows.SubCategory);
         await ConfirmDelete(client, "SubCategory", rows.SubCategory);
     }
 
@@ -308,7 +334,7 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
     {
         var client = await SignIn();
         string tag = Tag();
-        await Page(client, "/Admin/Utilities/FileUploader");
+        string token = Token(await Page(client, "/Admin/Utilities/FileUploader"));
         Func<Task<JArray>> files = async () => JArray.Parse(await (await client.GetAsync("/Admin/Utilities/GetFiles")).Content.ReadAsStringAsync());
 
         Assert.Equal("File upload success", await Json(await client.PostAsync("/Admin/Utilities/UploadFiles",
@@ -316,6 +342,11 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
         var first = (await files()).Single(f => (string)f["fileName"] == "first" + tag + ".png");
         Assert.Equal("type" + tag, (string)first["categoryType"]);
         string firstPath = "Assets/FileManager/Utilities/" + (string)first["iconUrl"];
+        Assert.True(File.Exists(firstPath));
+
+        // A refused file leaves the icon in place.
+        Assert.Equal("please check the extension", await Json(await client.PostAsync("/Admin/Utilities/UploadFiles",
+            Upload("myFiles", "bad" + tag + ".gif", ("UtilityType", "type" + tag), ("iConUrl", firstPath)))));
         Assert.True(File.Exists(firstPath));
 
         // Replacing an icon inside Assets/FileManager/Utilities deletes it and stores the new file.
@@ -337,8 +368,10 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Equal("File upload success", await Json(await client.PostAsync("/Admin/Utilities/UploadFilesByUserId",
             Upload("myFiles", "user" + tag + ".jpg", ("UserId", "1")))));
         var byUser = (await files()).Single(f => (string)f["fileName"] == "user" + tag + ".jpg");
+        Assert.Equal(1L, Convert.ToInt64(Sql("SELECT UserId FROM utilities WHERE UtilityId = @p0", (long)byUser["utilityId"])));
 
-        Assert.Equal("", await Json(await client.GetAsync("/Admin/Utilities/DeleteUploadedFiles?Id=" + (long)byUser["utilityId"])));
+        Assert.Equal("", await Json(await client.PostAsync("/Admin/Utilities/DeleteUploadedFiles",
+            Fields(("Id", ((long)byUser["utilityId"]).ToString()), ("__RequestVerificationToken", token)))));
         Assert.DoesNotContain(await files(), f => (long)f["utilityId"] == (long)byUser["utilityId"]);
     }
 }

@@ -39,8 +39,14 @@ namespace LorvaDor.Controllers
         }
 
         [HttpPost]
-        public JsonResult CreateCategory(string CreateCategory,string Countrydata,string UserId,IFormFile file)
+        public IActionResult CreateCategory(string CreateCategory,string Countrydata,string UserId,IFormFile file)
         {
+            CheckSessionExpired ck = new CheckSessionExpired();
+            string session = ck.CheckAccess(HttpContext.Session.GetString("admin"));
+            if (session == "SessionExpired" || session == null)
+            {
+                return RedirectToAction("Login", "Home");
+            }
             string msg = string.Empty;
             string filename1 = string.Empty;
             string[] split = null;
@@ -59,7 +65,7 @@ namespace LorvaDor.Controllers
             ResizeImage ri = new ResizeImage();
             decimal Imagequality = 1;
 
-            filename1 = file.FileName;
+            filename1 = file?.FileName ?? string.Empty;
             split = filename1.Split('.');
             string ext = split[split.Length-1];
             ext = ext.ToLower();
@@ -84,7 +90,7 @@ namespace LorvaDor.Controllers
                 msg = System.IO.File.Exists(completefilename) ? "File upload success" : "File upload Failed";
                 countrydatahere = Countrydata.Replace("On,", " ");
 
-                if (file.Length > 0)
+                if (file.Length > 0 && System.IO.File.Exists(completefilename))
                 {
                     using (MySqlConnection conn = new MySqlConnection(Opendb))
                     {
@@ -163,6 +169,8 @@ namespace LorvaDor.Controllers
             return View(categories);
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteCategory(int id)
         {
             CheckSessionExpired ck = new CheckSessionExpired();
@@ -245,7 +253,7 @@ namespace LorvaDor.Controllers
                     }
 
                     msg = System.IO.File.Exists(iconurl) ? "File upload success" : "File upload Failed";
-                    if (file.Length > 0)
+                    if (file.Length > 0 && System.IO.File.Exists(iconurl))
                     {
                         using (MySqlConnection conn = new MySqlConnection(Opendb))
                         {

@@ -106,7 +106,7 @@ namespace LorvaDor.Controllers
                 ExceptionLogging.SendErrorToText(Ex);
 
             }
-            return View();
+            return View(new LorvaDor.Models.PostsModel { Lstposts = new List<Post>() });
 
         }        
     }

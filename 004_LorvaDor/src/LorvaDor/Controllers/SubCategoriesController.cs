@@ -67,8 +67,14 @@ namespace LorvaDor.Controllers
         }
 
         [HttpPost]
-        public JsonResult CreateSubCategory(long category,string subcategory,long UserId,IFormFile file)
+        public IActionResult CreateSubCategory(long category,string subcategory,long UserId,IFormFile file)
         {
+            CheckSessionExpired ck = new CheckSessionExpired();
+            string session = ck.CheckAccess(HttpContext.Session.GetString("admin"));
+            if (session == "SessionExpired" || session == null)
+            {
+                return RedirectToAction("Login", "Home");
+            }
             string msg = string.Empty;
             string filename1 = string.Empty;
             string[] split = null;
@@ -89,7 +95,7 @@ namespace LorvaDor.Controllers
             ResizeImage ri = new ResizeImage();
             decimal Imagequality = 1;
 
-            filename1 = file.FileName;
+            filename1 = file?.FileName ?? string.Empty;
             split = filename1.Split('.');
             string ext = split[split.Length - 1];
             ext = ext.ToLower();
@@ -113,7 +119,7 @@ namespace LorvaDor.Controllers
                     }
                 }
                 msg = System.IO.File.Exists(completefilename) ? "File upload success" : "File upload Failed";
-                if (file.Length > 0)
+                if (file.Length > 0 && System.IO.File.Exists(completefilename))
                 {
                     using (MySqlConnection conn = new MySqlConnection(Opendb))
                     {
@@ -231,6 +237,8 @@ namespace LorvaDor.Controllers
             return View(subcategories);
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteSubCategory(int id)
         {
             CheckSessionExpired ck = new CheckSessionExpired();
@@ -255,6 +263,7 @@ namespace LorvaDor.Controllers
                 return RedirectToAction("GetSubCategories");
         }
 
+        [HttpPost]
         public async Task<IActionResult> UpdateSubCategory(string SubCategoryName, int Subcategoryid, IFormFile file )
         {
             CheckSessionExpired ck = new CheckSessionExpired();
@@ -306,7 +315,7 @@ namespace LorvaDor.Controllers
                         }
                     }
                     msg = System.IO.File.Exists(iconurl) ? "File upload success" : "File upload Failed";
-                    if (file.Length > 0)
+                    if (file.Length > 0 && System.IO.File.Exists(iconurl))
                     {
                         using (MySqlConnection conn = new MySqlConnection(Opendb))
                         {

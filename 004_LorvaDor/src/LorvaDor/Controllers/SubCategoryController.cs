@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Http;
 using LorvaDor.Models;
 using Microsoft.EntityFrameworkCore;
 
@@ -59,6 +60,12 @@ namespace LorvaDor.Controllers
         [ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteConfirmed(int id)
         {
+            CheckSessionExpired ck = new CheckSessionExpired();
+            string session = ck.CheckAccess(HttpContext.Session.GetString("admin"));
+            if (session == "SessionExpired" || session == null)
+            {
+                return RedirectToAction("Login", "Home");
+            }
             var subCategory = await _context.SubCategory.FirstOrDefaultAsync(m => m.SubCategoryId == id);
             _context.SubCategory.Remove(subCategory);
             await _context.SaveChangesAsync();

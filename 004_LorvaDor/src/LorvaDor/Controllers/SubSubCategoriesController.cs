@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Http;
 using LorvaDor.Models;
 using Microsoft.EntityFrameworkCore;
 
@@ -62,6 +63,12 @@ namespace LorvaDor.Controllers
         [ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteConfirmed(int id)
         {
+            CheckSessionExpired ck = new CheckSessionExpired();
+            string session = ck.CheckAccess(HttpContext.Session.GetString("admin"));
+            if (session == "SessionExpired" || session == null)
+            {
+                return RedirectToAction("Login", "Home");
+            }
             var subSubCategory = await _context.SubSubCategory.FirstOrDefaultAsync(m => m.SubSubCategoryId == id);
             _context.SubSubCategory.Remove(subSubCategory);
             await _context.SaveChangesAsync();

@@ -67,8 +67,14 @@ namespace LorvaDor.Controllers
         }
 
         [HttpPost]
-        public JsonResult CreateSubSubCategory(long subcategory, string subsubcategory, long UserId, IFormFile file,long type)
+        public IActionResult CreateSubSubCategory(long subcategory, string subsubcategory, long UserId, IFormFile file,long type)
         {
+            CheckSessionExpired ck = new CheckSessionExpired();
+            string session = ck.CheckAccess(HttpContext.Session.GetString("admin"));
+            if (session == "SessionExpired" || session == null)
+            {
+                return RedirectToAction("Login", "Home");
+            }
             string msg = string.Empty;
             string filename1 = string.Empty;
             string[] split = null;
@@ -88,7 +94,7 @@ namespace LorvaDor.Controllers
             ResizeImage ri = new ResizeImage();
             decimal Imagequality = 1;
 
-            filename1 = file.FileName;
+            filename1 = file?.FileName ?? string.Empty;
             split = filename1.Split('.');
             string ext = split[split.Length - 1];
             ext = ext.ToLower();
@@ -112,7 +118,7 @@ namespace LorvaDor.Controllers
                     }
                 }
                 msg = System.IO.File.Exists(completefilename) ? "File upload success" : "File upload Failed";
-                if (file.Length > 0)
+                if (file.Length > 0 && System.IO.File.Exists(completefilename))
                 {
                     using (MySqlConnection conn = new MySqlConnection(Opendb))
                     {
@@ -233,6 +239,8 @@ namespace LorvaDor.Controllers
             return View(subsubcategories);
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<IActionResult> DeleteSubSubCategory(int id)
         {
             CheckSessionExpired ck = new CheckSessionExpired();
@@ -257,6 +265,7 @@ namespace LorvaDor.Controllers
                 return RedirectToAction("GetSubSubCategories");
         }
 
+        [HttpPost]
         public async Task<IActionResult> UpdateSubSubCategory(string SubSubCategoryName, int subsubcategoryid, IFormFile file)
         {
 
@@ -309,7 +318,7 @@ namespace LorvaDor.Controllers
                         }
                     }
                     msg = System.IO.File.Exists(iconurl) ? "File upload success" : "File upload Failed";
-                    if (file.Length > 0)
+                    if (file.Length > 0 && System.IO.File.Exists(iconurl))
                     {
                         using (MySqlConnection conn = new MySqlConnection(Opendb))
                         {
@@ -420,8 +429,14 @@ namespace LorvaDor.Controllers
 
 
         [HttpPost]
-        public JsonResult SubSubCategoryMapping(long UserId, long typeid,long categoryid,List<string> SubSubCategory)
+        public IActionResult SubSubCategoryMapping(long UserId, long typeid,long categoryid,List<string> SubSubCategory)
         {
+            CheckSessionExpired ck = new CheckSessionExpired();
+            string session = ck.CheckAccess(HttpContext.Session.GetString("admin"));
+            if (session == "SessionExpired" || session == null)
+            {
+                return RedirectToAction("Login", "Home");
+            }
             string returnvt = string.Empty;
             if (SubSubCategory != null)
             {
@@ -506,7 +521,7 @@ namespace LorvaDor.Controllers
                         idParams.Add("@SubCategoryId" + j);
                     }
                     string inList = idParams.Count > 0 ? string.Join(",", idParams) : "''";
-                    using (MySqlCommand cmd = new MySqlCommand("Update subcategory SET Type =@Type,Categoryid=@CategoryId where subcategoryid not in(" + inList + ")", conn3))
+                    using (MySqlCommand cmd = new MySqlCommand("Update subcategory SET Type =@Type,Categoryid=@CategoryId where subcategoryid in(" + inList + ")", conn3))
                     {
                         cmd.CommandType = CommandType.Text;
                         cmd.Parameters.AddWithValue("@Type", typeid);

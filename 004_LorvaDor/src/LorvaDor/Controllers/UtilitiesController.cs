@@ -60,6 +60,12 @@ namespace LorvaDor.Controllers
         [HttpPost]
         public IActionResult UploadFiles(List<IFormFile> myFiles,string UtilityType,string iConUrl)
         {
+            CheckSessionExpired ck = new CheckSessionExpired();
+            string session = ck.CheckAccess(HttpContext.Session.GetString("admin"));
+            if (session == "SessionExpired" || session == null)
+            {
+                return RedirectToAction("Login", "Home");
+            }
             string filefinalname1 = string.Empty;
 
             string iconurl = string.Empty;
@@ -105,7 +111,7 @@ namespace LorvaDor.Controllers
                         }
                         msg = System.IO.File.Exists(completefilename) ? "File upload success" : "File upload Failed";
 
-                        if (file.Length > 0)
+                        if (file.Length > 0 && System.IO.File.Exists(completefilename))
                         {
                             using (MySqlConnection conn = new MySqlConnection(Opendb))
                             {
@@ -119,6 +125,7 @@ namespace LorvaDor.Controllers
                                         cmd.Parameters.AddWithValue("_FileName", filename1);
                                         cmd.Parameters.AddWithValue("_UtilityType", UtilityType);
                                         cmd.Parameters.AddWithValue("_IconUrl", filefinalname1); ;
+                                        cmd.Parameters.AddWithValue("_UserId", null);
                                         cmd.Parameters.AddWithValue("IsActive", 1);
                                         cmd.Parameters.AddWithValue("Isdeleted", 0);
                                         cmd.ExecuteNonQuery();
@@ -138,7 +145,6 @@ namespace LorvaDor.Controllers
             {
                 if (IsInUtilitiesFolder(iConUrl) && System.IO.File.Exists(iConUrl))
                 {
-                    System.IO.File.Delete(iConUrl);
                     foreach (var file in myFiles)
                     {
 
@@ -173,7 +179,7 @@ namespace LorvaDor.Controllers
                             }
                             msg = System.IO.File.Exists(completefilename) ? "File upload success" : "File upload Failed";
 
-                            if (file.Length > 0)
+                            if (file.Length > 0 && System.IO.File.Exists(completefilename))
                             {
                                 using (MySqlConnection conn = new MySqlConnection(Opendb))
                                 {
@@ -187,12 +193,14 @@ namespace LorvaDor.Controllers
                                             cmd.Parameters.AddWithValue("_FileName", filename1);
                                             cmd.Parameters.AddWithValue("_UtilityType", UtilityType);
                                             cmd.Parameters.AddWithValue("_IconUrl", filefinalname1); ;
+                                            cmd.Parameters.AddWithValue("_UserId", null);
                                             cmd.Parameters.AddWithValue("IsActive", 1);
                                             cmd.Parameters.AddWithValue("Isdeleted", 0);
                                             cmd.ExecuteNonQuery();
                                         }
                                     }
                                 }
+                                System.IO.File.Delete(iConUrl);
                             }
                         }
                         else
@@ -223,6 +231,12 @@ namespace LorvaDor.Controllers
         [HttpPost]
         public IActionResult UploadFilesByUserId(List<IFormFile> myFiles, long UserId)
         {
+            CheckSessionExpired ck = new CheckSessionExpired();
+            string session = ck.CheckAccess(HttpContext.Session.GetString("admin"));
+            if (session == "SessionExpired" || session == null)
+            {
+                return RedirectToAction("Login", "Home");
+            }
             string filefinalname1 = string.Empty;
 
             string iconurl = string.Empty;
@@ -266,7 +280,7 @@ namespace LorvaDor.Controllers
                     }
                     msg = System.IO.File.Exists(completefilename) ? "File upload success" : "File upload Failed";
 
-                    if (file.Length > 0)
+                    if (file.Length > 0 && System.IO.File.Exists(completefilename))
                     {
                         using (MySqlConnection conn = new MySqlConnection(Opendb))
                         {
@@ -280,6 +294,7 @@ namespace LorvaDor.Controllers
                                     cmd.Parameters.AddWithValue("_FileName", filename1);
                                     cmd.Parameters.AddWithValue("_UtilityType", null);
                                     cmd.Parameters.AddWithValue("_IconUrl", filefinalname1); ;
+                                    cmd.Parameters.AddWithValue("_UserId", UserId);
                                     cmd.Parameters.AddWithValue("IsActive", 1);
                                     cmd.Parameters.AddWithValue("Isdeleted", 0);
                                     cmd.ExecuteNonQuery();
@@ -298,8 +313,16 @@ namespace LorvaDor.Controllers
         }
 
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public IActionResult DeleteUploadedFiles(long Id,string iConUrl)
         {
+            CheckSessionExpired ck = new CheckSessionExpired();
+            string session = ck.CheckAccess(HttpContext.Session.GetString("admin"));
+            if (session == "SessionExpired" || session == null)
+            {
+                return RedirectToAction("Login", "Home");
+            }
             string msg = string.Empty;
             using (MySqlConnection conn =new MySqlConnection(Opendb))
             {
