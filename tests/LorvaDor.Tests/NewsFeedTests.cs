@@ -54,6 +54,9 @@ public class NewsFeedTests : IClassFixture<WebApplicationFactory<Program>>
 
         Assert.True((bool)JObject.Parse(await Get<INewsFeed>().UpdateNewsFeed(News(id, title + "u", user, 1), t3.ToString(), user))["IsSuccess"]);
         Assert.Equal(t3.ToString(), (string)Find(id)["NewsTagsMapping"]);
+        long bare = Add(title + "b", user, 1, "");
+        Assert.True((bool)JObject.Parse(await Get<INewsFeed>().UpdateNewsFeed(News(bare, title + "c", user, 1), "", user))["IsSuccess"]);
+        Assert.Equal(title + "c", (string)Find(bare)["Title"]);
         Assert.True((bool)JObject.Parse(await Get<INewsFeed>().UpdateNewsFeedData(News(id, title + "d", user, 1), user))["IsSuccess"]);
         Assert.True((bool)JObject.Parse(await Get<INewsFeed>().UpdateNewsStatus(News(id, title + "d", user, 2)))["IsSuccess"]);
         Assert.Equal(2, (int)Find(id)["Status"]);

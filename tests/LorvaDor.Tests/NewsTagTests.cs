@@ -1,4 +1,5 @@
 using DalvoVik.NewsTags;
+using JalveZo;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
@@ -32,7 +33,9 @@ public class NewsTagTests : IClassFixture<WebApplicationFactory<Program>>
         var page = await Service().GetTagsData(name, 1, 1, "NewsFeedTagName", "desc");
         Assert.Equal(2, page.Item2);
         Assert.Equal(name + "y", (string)JArray.Parse(page.Item1).Single()["NewsFeedTagName"]);
-        int valid = List(Service().ListOfTags()).Count;
+        long inactive = (long)JObject.Parse((string)JObject.Parse(Service().AddTag(new NewsFeedsTag { NewsFeedTagName = name + "i", NewsFeedTagUrl = name + "i", IsActive = false }, 1))["Data"])["NewsFeedTagId"];
+        Assert.DoesNotContain(List(Service().ListOfTags()), t => (long)t["NewsFeedTagId"] == inactive);
+        int valid = _factory.Services.CreateScope().ServiceProvider.GetRequiredService<DatabaseContext>().NewsFeedsTag.Count(t => t.IsValid);
         Assert.Equal(valid, (await Service().GetTagsData("null", 1, 1, null, null)).Item2);
         Assert.Equal(valid, (await Service().GetTagsData("", 1, 1, null, null)).Item2);
 

@@ -27,7 +27,7 @@ public class TestimonialTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Equal(name + "x", (string)Data(await Service().UpdateTestimonial(new Testimonials { TestimonialId = id, Name = name + "x" }, 1))["Name"]);
 
         Service().MapFileUrl(id, "Files/Photo.PNG");
-        Assert.Equal("files/photo.png", (string)Data(await Service().GetDataById(id))["ImageUrl"]);
+        Assert.Equal("Files/Photo.PNG", (string)Data(await Service().GetDataById(id))["ImageUrl"]);
         Assert.Equal(name + "x", (string)Data(await Service().GetTestimonialById(id))["Name"]);
 
         var page = await Service().GetTestimonialData(name.ToUpper(), 2, 1, "Name", "asc");

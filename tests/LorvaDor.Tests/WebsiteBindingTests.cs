@@ -76,6 +76,6 @@ public class WebsiteBindingTests : IClassFixture<WebApplicationFactory<Program>>
         long id = (long)Data(await Get<IPCRWebBinding>().contactdata(new Contactus()))["ContactusId"];
 
         Get<IPCRWebBinding>().MapFileUrl(id, new List<Tuple<string, string>> { Tuple.Create("other", "x"), Tuple.Create("File", "Up/Doc.PDF") });
-        Assert.Equal("up/doc.pdf", Get<DatabaseContext>().Contacts.Find(id).Filedata);
+        Assert.Equal("Up/Doc.PDF", Get<DatabaseContext>().Contacts.Find(id).Filedata);
     }
 }

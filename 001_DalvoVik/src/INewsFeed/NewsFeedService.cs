@@ -110,7 +110,7 @@ namespace DalvoVik.INewsFeed
 
                             // Inserting in NewsTagsMapping table
                             var NewsTagsMappingList = new List<NewsTagsMapping>();
-                            var mappingTags = TagIdMapping.Split(",");
+                            var mappingTags = TagIdMapping.Split(",", StringSplitOptions.RemoveEmptyEntries);
                             foreach (var mappingTag in mappingTags)
                             {
                                 var newsTagsMapping = new NewsTagsMapping
@@ -125,7 +125,7 @@ namespace DalvoVik.INewsFeed
                             _context.RemoveRange(NewsTags);
                             _context.AddRange(NewsTagsMappingList);
 
-                            if (Convert.ToBoolean(_context.SaveChanges()))
+                            if (Convert.ToBoolean(_context.SaveChanges()) || mappingTags.Length == 0)
                             {
                                 transaction.Commit();
                                 ResponseMessage.IsSuccess = true;
@@ -168,7 +168,7 @@ namespace DalvoVik.INewsFeed
             {
                 var hasSearchText = !string.IsNullOrWhiteSpace(SearchText) && SearchText != "null";
                 var NewsData = new List<NewsFeeds>();
-                NewsData = await _context.NewsFeeds.Include(p => p.NewsFeedsCategory).Where(p => p.Title.ToLower().
+                NewsData = await _context.NewsFeeds.Include(p => p.NewsFeedsCategory).Where(p => p.IsValid == true && p.Title.ToLower().
                                     Contains(hasSearchText ? SearchText.ToLower() : p.Title.ToLower())).ToListAsync();
 
                 if (NewsData != null)
@@ -230,7 +230,7 @@ namespace DalvoVik.INewsFeed
 
                             // Inserting in NewsTagsMapping table
                             var newsTagsMappingList = new List<NewsTagsMapping>();
-                            var mappingTags = TagIdMapping.Split(",");
+                            var mappingTags = TagIdMapping.Split(",", StringSplitOptions.RemoveEmptyEntries);
                             foreach (var mappingTag in mappingTags)
                             {
                                 var newsTagsMapping = new NewsTagsMapping
@@ -245,7 +245,7 @@ namespace DalvoVik.INewsFeed
                             _context.RemoveRange(NewsTags);
                             await _context.AddRangeAsync(newsTagsMappingList);
 
-                            if (Convert.ToBoolean(await _context.SaveChangesAsync()))
+                            if (Convert.ToBoolean(await _context.SaveChangesAsync()) || mappingTags.Length == 0)
                             {
                                 await Transaction.CommitAsync();
                                 ResponseMessage.IsSuccess = true;
@@ -259,7 +259,7 @@ namespace DalvoVik.INewsFeed
                             {
                                 await Transaction.RollbackAsync();
                                 ResponseMessage.IsSuccess = false;
-                                ResponseMessage.SuccessMessage = Messages.DataNotAdded.Replace("@Type", "NewsFeed");
+                                ResponseMessage.ErrorMessage = Messages.DataNotAdded.Replace("@Type", "NewsFeed");
                             }
                         }
                         else

@@ -364,9 +364,8 @@ namespace DalvoVik.Legal
             try
             {
 
-                // This checks whether any valid heading exists at all, across every chapter. A
-                // chapter with no headings still returns success with an empty list.
-                if (_context.ChapterHeading.Any(p => p.IsValid == true))
+                // A chapter with no valid headings reports not found.
+                if (_context.ChapterHeading.Any(p => p.IsValid == true && p.ChapterNumberId == ChapterNumberId))
                 {
                     var ListOfChapterHeadingID = _context.ChapterHeading.Where(p => p.IsValid == true && p.ChapterNumberId == ChapterNumberId).ToList();
                     ResponseMessage.IsSuccess = true;

@@ -323,12 +323,14 @@ namespace DalvoVik.Legal
             }
         }
         /// <summary>
-        /// FindAsync returns null for an unknown id, and the next line would then throw. Child
-        /// collections are loaded with separate queries rather than Include.
+        /// Gives null for an unknown id. Child collections are loaded with separate queries
+        /// rather than Include.
         /// </summary>
         public async Task<CasesManagement> FindCasesManagementByIDAsync(long id)
         {
             var _CasesManagement = await _context.CasesManagement.FindAsync(id);
+            if (_CasesManagement == null)
+                return null;
             _CasesManagement.party = await _context.Party.Where(p => p.CaseID == _CasesManagement.CaseID).ToListAsync();
             _CasesManagement.Judge = await _context.Judge.Where(p => p.CaseID == _CasesManagement.CaseID).ToListAsync();
             _CasesManagement.Counsel = await _context.Counsel.Where(p => p.CaseID == _CasesManagement.CaseID).ToListAsync();

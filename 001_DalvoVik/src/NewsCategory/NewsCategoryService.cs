@@ -38,12 +38,11 @@ namespace DalvoVik.NewsCategory
         public string ListOfCategory()
         {
 
-            // The gate counts only rows that are both valid and active, while the list below
-            // returns every valid row, inactive ones included.
+            // The gate and the list below both keep only rows that are valid and active.
             if (_context.NewsFeedsCategory.Count(p => p.IsValid == true && p.IsActive == true) > 0)
             {
                 ResponseMessage.IsSuccess = true;
-                ResponseMessage.Data = JsonConvert.SerializeObject(_context.NewsFeedsCategory.Where(p => p.IsValid == true).ToList());
+                ResponseMessage.Data = JsonConvert.SerializeObject(_context.NewsFeedsCategory.Where(p => p.IsValid == true && p.IsActive == true).ToList());
             }
             else
             {

@@ -28,12 +28,11 @@ namespace DalvoVik.NewsTags
 
 		public string ListOfTags()
 		{
-			// The gate counts only valid and active tags, but the returned list filters on IsValid
-			// alone, so inactive tags are included once any active one exists.
+			// The gate and the returned list both keep only valid and active tags.
 			if (_context.NewsFeedsTag.Count(p => p.IsValid == true && p.IsActive == true) > 0)
 			{
 				ResponseMessage.IsSuccess = true;
-				ResponseMessage.Data = JsonConvert.SerializeObject(_context.NewsFeedsTag.Where(p => p.IsValid == true).ToList());
+				ResponseMessage.Data = JsonConvert.SerializeObject(_context.NewsFeedsTag.Where(p => p.IsValid == true && p.IsActive == true).ToList());
 			}
 			else
 			{
@@ -140,8 +139,8 @@ namespace DalvoVik.NewsTags
 			if (_context.NewsFeedsTag.Any(p => p.NewsFeedTagId == tags.NewsFeedTagId))
 			{
 				tags.ModifiedBy = LoginUserID;
-				// This stamp uses local time, while AddTag and DeleteTag use UTC.
-				tags.ModifiedDate = DateTime.Now;
+				// Stamped in UTC, as AddTag and DeleteTag do.
+				tags.ModifiedDate = DateTime.UtcNow;
 				// Detaching first keeps Update from clashing with a tracked copy of the same tag.
 				// Update then marks every column as modified, so the caller's object must carry
 				// all field values.

@@ -39,6 +39,8 @@ namespace DalvoVik.Testimonial
             {
                 try
                 {
+                    testimonial.ModifiedBy = LoginUserId;
+                    testimonial.ModifiedDate = DateTime.UtcNow;
                     _context.Add<Testimonials>(testimonial);
 
                     // SaveChanges returns the number of rows written, and Convert.ToBoolean treats
@@ -159,9 +161,7 @@ namespace DalvoVik.Testimonial
                 var result = _context.Testimonials.Find(TestimonialId);
                 if (result != null)
                 {
-                    // The stored link is lowercased, so parts of the URL that are case-sensitive
-                    // lose their original case.
-                    result.ImageUrl = FileUrl.ToLower();
+                    result.ImageUrl = FileUrl;
                     result.ModifiedDate = DateTime.UtcNow;
                     _context.Update<Testimonials>(result);
                     if (Convert.ToBoolean(_context.SaveChanges()))
@@ -202,6 +202,8 @@ namespace DalvoVik.Testimonial
 
                 if (await _context.Testimonials.AnyAsync(p => p.TestimonialId == testimonial.TestimonialId))
                 {
+                    testimonial.ModifiedBy = LoginUserId;
+                    testimonial.ModifiedDate = DateTime.UtcNow;
                     // Any earlier tracked copy is set to Detached first, so Update attaches the
                     // incoming object and marks every column as modified, including ones the
                     // caller left at their defaults.

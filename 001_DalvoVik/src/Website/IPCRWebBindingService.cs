@@ -461,8 +461,8 @@ namespace DalvoVik.Website
                             case "file":
 
                                 // If several "file" entries are given, the last one wins. The
-                                // stored URL is lower-cased.
-                                Query.Filedata = item.Item2.ToLower();
+                                // URL is stored as given.
+                                Query.Filedata = item.Item2;
                                 break;
 
 
