@@ -68,6 +68,8 @@ CREATE TABLE IF NOT EXISTS utilities (
     IsActive TINYINT(1) NOT NULL DEFAULT 1,
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0
 );
+-- A database made before the UserId column gets it here.
+ALTER TABLE utilities ADD COLUMN IF NOT EXISTS UserId BIGINT NULL AFTER CategoryType;
 
 CREATE TABLE IF NOT EXISTS post (
     PostId BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
