@@ -167,7 +167,6 @@ BEGIN
     ELSE
         UPDATE utilities u SET u.FileName = COALESCE(`_FileName`, u.FileName),
             u.CategoryType = COALESCE(_UtilityType, u.CategoryType), u.IconUrl = COALESCE(_IconUrl, u.IconUrl),
-            u.UserId = COALESCE(_UserId, u.UserId),
             u.IsActive = COALESCE(IsActive, u.IsActive), u.IsDeleted = COALESCE(Isdeleted, u.IsDeleted)
         WHERE u.UtilityId = _UtilityId;
     END IF;

@@ -282,8 +282,8 @@ public class AdminPagesTests : IClassFixture<WebApplicationFactory<Program>>
     private static async Task ConfirmDelete(HttpClient client, string controller, long id)
     {
         string page = await Page(client, $"/Admin/{controller}/Delete/{id}");
-        var form = Regex.Match(page, "<form action=\"([^\"]+)\" method=\"post\">[\\s\\S]*name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"");
-        var response = await client.PostAsync(form.Groups[1].Value, Fields(("__RequestVerificationToken", form.Groups[2].Value)));
+        string action = Regex.Match(page, "<form action=\"([^\"]+)\" method=\"post\">").Groups[1].Value;
+        var response = await client.PostAsync(action, Fields(("__RequestVerificationToken", Token(page))));
         Assert.Equal($"/Admin/{controller}", response.Headers.Location?.OriginalString);
         Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/Admin/{controller}/Details/{id}")).StatusCode);
     }
