@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the local MariaDB server (installed with: apt-get install mariadb-server), creates the
 # program's two databases and its user, and loads the SQL files the project ships:
-# 004_LorvaDor/sql/*.sql into welvonex, 002_JalveZo/sql/*.sql into the DatabaseContext database.
+# LorvaDor/sql/*.sql into welvonex, JalveZo/sql/*.sql into the DatabaseContext database.
 set -e
 cd "$(dirname "$0")/.."
 conf=/etc/mysql/mariadb.conf.d/99-lorvador.cnf
@@ -17,6 +17,6 @@ CREATE USER IF NOT EXISTS 'lorvador'@'localhost' IDENTIFIED BY 'lorvador';
 GRANT ALL PRIVILEGES ON welvonex.* TO 'lorvador'@'localhost';
 GRANT ALL PRIVILEGES ON talvonor.* TO 'lorvador'@'localhost';
 SQL
-for f in 004_LorvaDor/sql/*.sql; do [ -f "$f" ] && mariadb welvonex < "$f"; done
-for f in 002_JalveZo/sql/*.sql; do [ -f "$f" ] && mariadb talvonor < "$f"; done
+for f in LorvaDor/sql/*.sql; do [ -f "$f" ] && mariadb welvonex < "$f"; done
+for f in JalveZo/sql/*.sql; do [ -f "$f" ] && mariadb talvonor < "$f"; done
 echo "MariaDB is up: databases welvonex and talvonor"

@@ -134,7 +134,7 @@ public class PartialViewTests : IClassFixture<WebApplicationFactory<Program>>
     {
         var services = Enumerable.Range(0, 2).Select(n => new Services { ServiceId = Random.Shared.Next(1000, 1000000), ServiceName = "Service " + Guid.NewGuid().ToString("N")[..8], ServiceCardImage = $"/img/s{n}.png", Registration = Person() }).ToList();
 
-        var html = await Render("/Torbelia-Admin.Backend/Views/Services/_ManageServiceList.cshtml", services);
+        var html = await Render("/Views/Services/_ManageServiceList.cshtml", services);
 
         for (int n = 0; n < 2; n++)
         {
@@ -146,13 +146,13 @@ public class PartialViewTests : IClassFixture<WebApplicationFactory<Program>>
         }
         Assert.Single(Regex.Matches(html, "id=\"hdnServiceIdForPopulate\""));
 
-        Assert.Empty((await Render("/Torbelia-Admin.Backend/Views/Services/_ManageServiceList.cshtml", new List<Services>())).Trim());
+        Assert.Empty((await Render("/Views/Services/_ManageServiceList.cshtml", new List<Services>())).Trim());
     }
 
     [Fact]
     public async Task OrderItemsShowTotalsTheCouponStateAndTheEmptyText()
     {
-        const string path = "/Torbelia-Admin.Backend/Views/Services/_OrderItems.cshtml";
+        const string path = "/Views/Services/_OrderItems.cshtml";
         long orderId = Random.Shared.Next(1000, 1000000);
         var items = new List<OrderItem>
         {

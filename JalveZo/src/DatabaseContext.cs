@@ -139,7 +139,7 @@ namespace JalveZo
         public DbSet<NotificationCaseMapping> NotificationCaseMapping { get; set; }
         /// <summary>
         /// These two sets are filled by the stored procedure methods below. ViewAppFeedCards can also
-        /// be queried as it is, through the view viewappfeedcards (002_JalveZo/sql); ViewAppForBookMark
+        /// be queried as it is, through the view viewappfeedcards (JalveZo/sql); ViewAppForBookMark
         /// has no table of its own to query.
         /// </summary>
         public DbSet<ViewAppFeedCards> ViewAppFeedCards { get; set; }

@@ -50,7 +50,7 @@ var app = builder.Build();
 using (var scope = app.Services.CreateScope())
 {
     scope.ServiceProvider.GetRequiredService<DatabaseContext>().Database.EnsureCreated();
-    // The feed card view reads the tables EnsureCreated makes; 002_JalveZo/sql ships its procedure.
+    // The feed card view reads the tables EnsureCreated makes; JalveZo/sql ships its procedure.
     scope.ServiceProvider.GetRequiredService<DatabaseContext>().Database.ExecuteSqlRaw("CALL CreateViewAppFeedCards()");
 }
 
