@@ -423,7 +423,7 @@ namespace DalvoVik.INewsFeed
             {
                 var NewsTags = _context.NewsTagsMapping.Where(p => p.NewsFeedId == NewsId).Select(p => p.NewsFeedTagId).ToList();
 
-                newsFeed.NewsTagsMapping = string.Join(",", NewsTags.ToList());
+                newsFeed.NewsTagsMapping = string.Join(",", NewsTags);
                 ResponseMessage.IsSuccess = true;
                 ResponseMessage.Data = JsonConvert.SerializeObject(newsFeed, Formatting.None,
                     new JsonSerializerSettings()

@@ -156,8 +156,7 @@ namespace DalvoVik.Legal
                     _context.ACT.Add(_ACT);
                     // SaveChangesAsync returns the number of rows written, and any nonzero count
                     // becomes true.
-                    var x = await _context.SaveChangesAsync();
-                    isSuccess = Convert.ToBoolean(x);
+                    isSuccess = Convert.ToBoolean(await _context.SaveChangesAsync());
 
                     var config = new MapperConfiguration(cfg =>
                     {
@@ -173,7 +172,7 @@ namespace DalvoVik.Legal
                         var _logDetail = _mapper.Map<ACTlog>(_ActData);
                         // ACTID is set explicitly after mapping so that the log row always points
                         // at this act.
-                        _logDetail.ACTID = (long)_ACT.ACTID;
+                        _logDetail.ACTID = _ACT.ACTID;
                         _logDetail.ModifiedDate = DateTime.Now;
                         _logDetail.CreatedDate = DateTime.Now;
                         _logDetail.Remarks = "Add ACT";
@@ -210,8 +209,7 @@ namespace DalvoVik.Legal
 
 
 
-                var x = await _context.SaveChangesAsync();
-                isSuccess = Convert.ToBoolean(x);
+                isSuccess = Convert.ToBoolean(await _context.SaveChangesAsync());
             }
             catch (Exception ex)
             {
@@ -229,8 +227,7 @@ namespace DalvoVik.Legal
             // Update marks the whole entity and its reachable graph as modified, so every column
             // is written, not only the changed ones.
             _context.Update(_ACT);
-            var x = await _context.SaveChangesAsync();
-            bool isSuccess = Convert.ToBoolean(x);
+            bool isSuccess = Convert.ToBoolean(await _context.SaveChangesAsync());
 
             var config = new MapperConfiguration(cfg =>
             {
@@ -245,7 +242,7 @@ namespace DalvoVik.Legal
             if (_ActData != null)
             {
                 var _logDetail = _mapper.Map<ACTlog>(_ActData);
-                _logDetail.ACTID = (long)_ACT.ACTID;
+                _logDetail.ACTID = _ACT.ACTID;
                 _logDetail.ModifiedDate = DateTime.Now;
                 _logDetail.CreatedDate = DateTime.Now;
                 _logDetail.Remarks = "Update ACT";
@@ -349,8 +346,7 @@ namespace DalvoVik.Legal
                 // The acts come with Registration, Category and SubCategory loaded, so they are
                 // serialized with loop handling to cope with navigation properties that may point
                 // back to the act.
-                var serializemodel = _ACTSearchlist.SerializeObjectWithLoopHandling();
-                return new Tuple<string, int>(serializemodel, TotalCount);
+                return new Tuple<string, int>(_ACTSearchlist.SerializeObjectWithLoopHandling(), TotalCount);
             }
             catch (Exception)
             {

@@ -100,8 +100,7 @@ namespace DalvoVik.Legal
                     // SaveChangesAsync returns the number of rows written, so any nonzero count
                     // maps to true. After this call EF has filled the generated CircularID on
                     // _Circular, which the lookup below needs.
-                    int result = await _context.SaveChangesAsync();
-                    isSuccess = Convert.ToBoolean(result);
+                    isSuccess = Convert.ToBoolean(await _context.SaveChangesAsync());
 
                     var config = new MapperConfiguration(cfg =>
                     {
@@ -165,8 +164,7 @@ namespace DalvoVik.Legal
             _context.Circular.Update(_Circular);
             // The update saves first and only then writes an "Update Circular" log from the row as
             // re-read. The returned value reflects only the update, not the log save.
-            int result = await _context.SaveChangesAsync();
-            bool isSuccess = Convert.ToBoolean(result);
+            bool isSuccess = Convert.ToBoolean(await _context.SaveChangesAsync());
 
             var config = new MapperConfiguration(cfg =>
             {

@@ -76,8 +76,7 @@ namespace DalvoVik.Legal
         public async Task<LegalNotice> GetLegalNoticeByIDAsync(long? id)
         {
             // A null id matches no row, so null is returned.
-            var _LegalNotice = await _context.LegalNotice.FirstOrDefaultAsync(p => p.Id == id);
-            return _LegalNotice;
+            return await _context.LegalNotice.FirstOrDefaultAsync(p => p.Id == id);
         }
 
         /// <summary>

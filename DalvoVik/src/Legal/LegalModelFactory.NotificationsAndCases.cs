@@ -29,8 +29,7 @@ namespace DalvoVik.Legal
                 else
                 {
                     _context.Notification.Add(_Notification);
-                    int result = await _context.SaveChangesAsync();
-                    isSuccess = Convert.ToBoolean(result);
+                    isSuccess = Convert.ToBoolean(await _context.SaveChangesAsync());
 
                     // After a successful insert, the row is read back and copied into
                     // NotificationLog, so the log holds the stored state with a fresh timestamp.
@@ -68,8 +67,7 @@ namespace DalvoVik.Legal
                     _context.Notification.Add(item);
                 }
 
-                int result = await _context.SaveChangesAsync();
-                isSuccess = Convert.ToBoolean(result);
+                isSuccess = Convert.ToBoolean(await _context.SaveChangesAsync());
             }
             catch (Exception ex)
             {
@@ -84,8 +82,7 @@ namespace DalvoVik.Legal
         public async Task<bool> UpdateNotificationAsync(Notification _Notification)
         {
             _context.Notification.Update(_Notification);
-            int result = await _context.SaveChangesAsync();
-            bool isSuccess = Convert.ToBoolean(result);
+            bool isSuccess = Convert.ToBoolean(await _context.SaveChangesAsync());
             var _mapper = new MapperConfiguration(cfg => { cfg.CreateMap<Notification, NotificationLog>(); }).CreateMapper();
             var _LogData = _context.Notification.Where(p => p.NotificationID == _Notification.NotificationID).FirstOrDefault();
             if (_LogData != null)
@@ -132,8 +129,7 @@ namespace DalvoVik.Legal
                     _context.CasesManagement.Add(item);
                 }
 
-                int result = await _context.SaveChangesAsync();
-                isSuccess = Convert.ToBoolean(result);
+                isSuccess = Convert.ToBoolean(await _context.SaveChangesAsync());
             }
             catch (Exception ex)
             {
@@ -148,8 +144,7 @@ namespace DalvoVik.Legal
         public async Task<bool> UpdateCasesManagementAsync(CasesManagement _CasesManagement)
         {
             _context.CasesManagement.Update(_CasesManagement);
-            int result = await _context.SaveChangesAsync();
-            bool isSuccess = Convert.ToBoolean(result);
+            bool isSuccess = Convert.ToBoolean(await _context.SaveChangesAsync());
             var _mapper = new MapperConfiguration(cfg => { cfg.CreateMap<CasesManagement, CasesManagementLog>(); }).CreateMapper();
             var _LogData = _context.CasesManagement.Where(p => p.CaseID == _CasesManagement.CaseID).FirstOrDefault();
             if (_LogData != null)
@@ -267,7 +262,6 @@ namespace DalvoVik.Legal
                     var partyremove1 = _context.Party.Where(p => p.CaseID == _CasesManagement.CaseID).ToList();
                     _context.RemoveRange(partyremove1);
                     var partyremove = _context.Judge.Where(p => p.CaseID == _CasesManagement.CaseID).ToList();
-                    partyremove = _context.Judge.Where(p => p.CaseID == _CasesManagement.CaseID).ToList();
                     _context.RemoveRange(partyremove);
                     var partyremove2 = _context.Counsel.Where(p => p.CaseID == _CasesManagement.CaseID).ToList();
                     _context.RemoveRange(partyremove2);

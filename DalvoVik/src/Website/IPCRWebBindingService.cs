@@ -62,8 +62,7 @@ namespace DalvoVik.Website
                     // SaveChangesAsync returns the number of rows written. Any nonzero count
                     // counts as success; for example, removing 2 duplicates returns 2, which
                     // becomes true.
-                    var isBookMakedSuccessfully = Convert.ToBoolean(await _context.SaveChangesAsync());
-                    if (isBookMakedSuccessfully == true)
+                    if (Convert.ToBoolean(await _context.SaveChangesAsync()))
                     {
                         ResponseMessage.IsSuccess = true;
                         ResponseMessage.SuccessMessage = Messages.DataDeleted.Replace("@Type", "BookMark");
@@ -82,8 +81,7 @@ namespace DalvoVik.Website
                         RegistrationID = RegID,
                     };
                     _context.Add(bookmark);
-                    var isBookMakedSuccessfully = Convert.ToBoolean(await _context.SaveChangesAsync());
-                    if (isBookMakedSuccessfully == true)
+                    if (Convert.ToBoolean(await _context.SaveChangesAsync()))
                     {
                         ResponseMessage.IsSuccess = true;
                         ResponseMessage.SuccessMessage = Messages.DataAdded.Replace("@Type", "BookMark");
@@ -116,8 +114,7 @@ namespace DalvoVik.Website
                 {
                     var QueryBookmarked = _context.Bookmark.Where(p => p.FeedId == FeedId && p.RegistrationID == RegID && p.Type == type).ToList();
                     _context.RemoveRange(QueryBookmarked);
-                    var isBookMakedSuccessfully = Convert.ToBoolean(await _context.SaveChangesAsync());
-                    if (isBookMakedSuccessfully == true)
+                    if (Convert.ToBoolean(await _context.SaveChangesAsync()))
                     {
                         ResponseMessage.IsSuccess = true;
                         ResponseMessage.SuccessMessage = Messages.DataDeleted.Replace("@Type", "BookMark");
@@ -138,8 +135,7 @@ namespace DalvoVik.Website
                     };
 
                     _context.Add(bookmark);
-                    var isBookMakedSuccessfully = Convert.ToBoolean(await _context.SaveChangesAsync());
-                    if (isBookMakedSuccessfully == true)
+                    if (Convert.ToBoolean(await _context.SaveChangesAsync()))
                     {
                         ResponseMessage.IsSuccess = true;
                         ResponseMessage.SuccessMessage = Messages.DataAdded.Replace("@Type", "BookMark");
@@ -238,7 +234,7 @@ namespace DalvoVik.Website
             {
                 // The stored procedure runs synchronously, even though the method is declared
                 // async.
-                var BookMark = _context.CallBookMarkStoredProcedure(RegistrationId).ToList();
+                var BookMark = _context.CallBookMarkStoredProcedure(RegistrationId);
                 ResponseMessage.IsSuccess = true;
                 ResponseMessage.Data = JsonConvert.SerializeObject(BookMark, new JsonSerializerSettings()
                 {
@@ -258,7 +254,7 @@ namespace DalvoVik.Website
             {
                 // The paging and search arguments go unchanged to the stored procedure, which
                 // decides how they are applied.
-                var res = _context.CallAllFeedStoredProcedure(registrationId, PageNumber, PageSize, SearchText).ToList();
+                var res = _context.CallAllFeedStoredProcedure(registrationId, PageNumber, PageSize, SearchText);
                 ResponseMessage.IsSuccess = true;
                 ResponseMessage.Data = JsonConvert.SerializeObject(res, new JsonSerializerSettings()
                 {
@@ -276,7 +272,7 @@ namespace DalvoVik.Website
         {
             try
             {
-                var res = _context.CallMyFeedStoredProcedure(registrationId, PageNumber, PageSize, SearchText).ToList();
+                var res = _context.CallMyFeedStoredProcedure(registrationId, PageNumber, PageSize, SearchText);
                 ResponseMessage.IsSuccess = true;
                 ResponseMessage.Data = JsonConvert.SerializeObject(res, new JsonSerializerSettings() { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
 
@@ -295,7 +291,7 @@ namespace DalvoVik.Website
             {
                 // The feed is limited to one industry. The registration id is passed too,
                 // presumably so per-user state can be included in the results.
-                var res = _context.CallFeedByIndustryStoredProcedure(RegistrationId, IndustryId, PageNumber, PageSize, SearchText).ToList();
+                var res = _context.CallFeedByIndustryStoredProcedure(RegistrationId, IndustryId, PageNumber, PageSize, SearchText);
 
                 ResponseMessage.IsSuccess = true;
                 ResponseMessage.Data = JsonConvert.SerializeObject(res, new JsonSerializerSettings() { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
@@ -413,8 +409,7 @@ namespace DalvoVik.Website
             try
             {
                 _context.Contacts.Add(data);
-                var d = Convert.ToBoolean(await _context.SaveChangesAsync());
-                if (d == true)
+                if (Convert.ToBoolean(await _context.SaveChangesAsync()))
                 {
                     ResponseMessage.IsSuccess = true;
                     ResponseMessage.SuccessMessage = Messages.DataAdded.Replace("@Type", "Contact-Us");
@@ -456,7 +451,7 @@ namespace DalvoVik.Website
                     {
 
                         // Item1 must not be null, or ToLower throws.
-                        switch (item.Item1.ToLower().ToLower())
+                        switch (item.Item1.ToLower())
                         {
                             case "file":
 
@@ -471,8 +466,7 @@ namespace DalvoVik.Website
                     _context.Update(Query);
                     // If the record is found but no "file" key is present, the update may write
                     // nothing. In that case the count is zero and the not-updated message is set.
-                    var IsSuccess = Convert.ToBoolean(_context.SaveChanges());
-                    if (IsSuccess == true)
+                    if (Convert.ToBoolean(_context.SaveChanges()))
                     {
                         ResponseMessage.IsSuccess = true;
                         ResponseMessage.SuccessMessage = Messages.DataUpdated.Replace("@Type", " image");

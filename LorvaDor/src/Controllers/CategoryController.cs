@@ -33,8 +33,7 @@ namespace LorvaDor.Controllers
             {
                 return RedirectToAction("Login", "Home");
             }
-            var lorvaDorcontext = await _Context.Country.Where(x=> x.IsActive==true && x.IsDeleted==false).ToListAsync();
-            ViewData["CountryId"] = lorvaDorcontext;
+            ViewData["CountryId"] = await _Context.Country.Where(x=> x.IsActive==true && x.IsDeleted==false).ToListAsync();
             return View();
         }
 
@@ -163,8 +162,7 @@ namespace LorvaDor.Controllers
                     }
                 }
             }
-                var lorvaDorcontext = await _Context.Country.Where(x => x.IsActive == true && x.IsDeleted == false).ToListAsync();
-                ViewData["CountryId"] = lorvaDorcontext;
+                ViewData["CountryId"] = await _Context.Country.Where(x => x.IsActive == true && x.IsDeleted == false).ToListAsync();
 
             return View(categories);
         }

@@ -15,8 +15,7 @@ namespace LorvaDor.Controllers
         // GET: Admin/SubCategories
         public async Task<IActionResult> Index()
         {
-            var lorvaDorcontext = await _context.SubCategory.Include(s => s.Category).Include(s => s.User).ToListAsync();
-            return View(lorvaDorcontext);
+            return View(await _context.SubCategory.Include(s => s.Category).Include(s => s.User).ToListAsync());
         }
 
         [HttpGet]

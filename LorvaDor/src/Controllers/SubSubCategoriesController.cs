@@ -16,8 +16,7 @@ namespace LorvaDor.Controllers
         // GET: Admin/SubSubCategories
         public async Task<IActionResult> Index()
         {
-            var lorvaDorcontext = await _context.SubSubCategory.Include(s => s.SubCategory).Include(s => s.User).ToListAsync();
-            return View(lorvaDorcontext);
+            return View(await _context.SubSubCategory.Include(s => s.SubCategory).Include(s => s.User).ToListAsync());
         }
 
         [HttpGet]
