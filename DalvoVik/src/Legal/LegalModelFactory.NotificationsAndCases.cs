@@ -216,8 +216,8 @@ namespace DalvoVik.Legal
                         // Existing links for this case are deleted and the new list is added, so
                         // the stored set always matches the string sent, with duplicates kept as
                         // given.
-                        var _caseMapping1 = await _context.CaseMapping.Where(p => p.CaseID == _CasesManagement.CaseID).ToListAsync();
-                        _context.RemoveRange(_caseMapping1);
+                        var existingCaseMappings = await _context.CaseMapping.Where(p => p.CaseID == _CasesManagement.CaseID).ToListAsync();
+                        _context.RemoveRange(existingCaseMappings);
                         await _context.SaveChangesAsync();
                         await _context.AddRangeAsync(caseMappingList);
                     }
@@ -236,8 +236,8 @@ namespace DalvoVik.Legal
                         // News and notification links are not flushed here; their deletes and
                         // inserts are written by the save further down together with the child
                         // rows.
-                        var _newsMapping1 = await _context.NewsCaseMapping.Where(p => p.CaseID == _CasesManagement.CaseID).ToListAsync();
-                        _context.RemoveRange(_newsMapping1);
+                        var existingNewsMappings = await _context.NewsCaseMapping.Where(p => p.CaseID == _CasesManagement.CaseID).ToListAsync();
+                        _context.RemoveRange(existingNewsMappings);
                         await _context.AddRangeAsync(newsMappingList);
                     }
                     if (!String.IsNullOrEmpty(LinkedNotification))
@@ -252,21 +252,21 @@ namespace DalvoVik.Legal
                             };
                             notificationMappingList.Add(_notificationMapping);
                         }
-                        var _notificationMapping1 = await _context.NotificationCaseMapping.Where(p => p.CaseID == _CasesManagement.CaseID).ToListAsync();
-                        _context.RemoveRange(_notificationMapping1);
+                        var existingNotificationMappings = await _context.NotificationCaseMapping.Where(p => p.CaseID == _CasesManagement.CaseID).ToListAsync();
+                        _context.RemoveRange(existingNotificationMappings);
                         await _context.AddRangeAsync(notificationMappingList);
                     }
                     // Parties, judges, counsel and respondent counsel are always replaced as a
                     // whole: existing rows are deleted even when the matching JSON list is empty,
                     // so an empty list clears that set for the case.
-                    var partyremove1 = _context.Party.Where(p => p.CaseID == _CasesManagement.CaseID).ToList();
-                    _context.RemoveRange(partyremove1);
-                    var partyremove = _context.Judge.Where(p => p.CaseID == _CasesManagement.CaseID).ToList();
-                    _context.RemoveRange(partyremove);
-                    var partyremove2 = _context.Counsel.Where(p => p.CaseID == _CasesManagement.CaseID).ToList();
-                    _context.RemoveRange(partyremove2);
-                    var partyremove3 = _context.RespondentCounsel.Where(p => p.CaseID == _CasesManagement.CaseID).ToList();
-                    _context.RemoveRange(partyremove3);
+                    var existingParties = _context.Party.Where(p => p.CaseID == _CasesManagement.CaseID).ToList();
+                    _context.RemoveRange(existingParties);
+                    var existingJudges = _context.Judge.Where(p => p.CaseID == _CasesManagement.CaseID).ToList();
+                    _context.RemoveRange(existingJudges);
+                    var existingCounsels = _context.Counsel.Where(p => p.CaseID == _CasesManagement.CaseID).ToList();
+                    _context.RemoveRange(existingCounsels);
+                    var existingRespondentCounsels = _context.RespondentCounsel.Where(p => p.CaseID == _CasesManagement.CaseID).ToList();
+                    _context.RemoveRange(existingRespondentCounsels);
                     // Deletions are flushed before the new child rows are tracked, so a removed
                     // entity and a re-sent one with the same key are not both tracked in the
                     // context at once.

@@ -50,11 +50,11 @@ namespace DalvoVik.NewsTags
 			{
 				List<NewsFeedsTag> tags = _context.NewsFeedsTag.Where(p => p.IsValid == true).ToList();
 				List<UserInterests> Interest = _context.UserInterests.Where(p => p.RegistrationId == RegistrationId).ToList();
-				List<TextValueWithSelectedBindingValue> x = new List<TextValueWithSelectedBindingValue>();
+				List<TextValueWithSelectedBindingValue> tagOptions = new List<TextValueWithSelectedBindingValue>();
 
 				foreach (NewsFeedsTag item in tags)
 				{
-					x.Add(
+					tagOptions.Add(
 					new TextValueWithSelectedBindingValue()
 					{
 						IsSelected = Interest.Any(p => p.NewsFeedTagId == item.NewsFeedTagId),
@@ -64,7 +64,7 @@ namespace DalvoVik.NewsTags
 				}
 
 				ResponseMessage.IsSuccess = true;
-				ResponseMessage.Data = JsonConvert.SerializeObject(x);
+				ResponseMessage.Data = JsonConvert.SerializeObject(tagOptions);
 			}
 			else
 			{
@@ -260,12 +260,12 @@ namespace DalvoVik.NewsTags
 			}
 			else
 			{
-				UserInterests x = new UserInterests()
+				UserInterests interest = new UserInterests()
 				{
 					NewsFeedTagId = TagId,
 					RegistrationId = RegistrationId
 				};
-				_context.Add(x);
+				_context.Add(interest);
 				if (Convert.ToBoolean(_context.SaveChanges()))
 				{
 					ResponseMessage.IsSuccess = true;

@@ -175,12 +175,12 @@ namespace DalvoVik.ReferralBonuse
 				}
 				else
 				{
-					var x = await _context.ReferralBonuse.FindAsync(Id);
-					if (x != null)
+					var referralBonuse = await _context.ReferralBonuse.FindAsync(Id);
+					if (referralBonuse != null)
 					{
 						// Soft delete: the row stays and only its flag changes.
-						x.IsValid = false;
-						_context.Update(x);
+						referralBonuse.IsValid = false;
+						_context.Update(referralBonuse);
 						if (Convert.ToBoolean(_context.SaveChanges()))
 						{
 							ResponseMessage.IsSuccess = true;

@@ -262,9 +262,9 @@ namespace DalvoVik.Testimonial
                 // PageNumber is 1-based: page 3 of size 10 skips 20 rows and takes 10. PageNumber
                 // 0 gives a negative Skip. OrderBy gets a property name as text, with
                 // "ModifiedDate" as the default when it is blank.
-                var q = await _context.Testimonials.Where(p => p.IsValid == true && p.Name.ToLower().Contains(hasSearchText ? SearchText.ToLower() : p.Name.ToLower())).AsQueryable().OrderBy(OrderBy, OrderDir).Skip((PageNumber - 1) * PageSize).Take(PageSize).ToListAsync();
+                var testimonials = await _context.Testimonials.Where(p => p.IsValid == true && p.Name.ToLower().Contains(hasSearchText ? SearchText.ToLower() : p.Name.ToLower())).AsQueryable().OrderBy(OrderBy, OrderDir).Skip((PageNumber - 1) * PageSize).Take(PageSize).ToListAsync();
                 // This serializer handles reference loops, which plain SerializeObject does not.
-                return new Tuple<string, int>(APUtility.Extensions.SerializeObjectExtensions.SerializeObjectWithLoopHandling(q), TotalCount);
+                return new Tuple<string, int>(APUtility.Extensions.SerializeObjectExtensions.SerializeObjectWithLoopHandling(testimonials), TotalCount);
             }
             catch (Exception)
             {

@@ -444,8 +444,8 @@ namespace DalvoVik.Website
         {
             try
             {
-                var Query = _context.Contacts.Find(ID);
-                if (Query != null)
+                var contact = _context.Contacts.Find(ID);
+                if (contact != null)
                 {
                     foreach (var item in FileUrlData)
                     {
@@ -457,13 +457,13 @@ namespace DalvoVik.Website
 
                                 // If several "file" entries are given, the last one wins. The
                                 // URL is stored as given.
-                                Query.Filedata = item.Item2;
+                                contact.Filedata = item.Item2;
                                 break;
 
 
                         }
                     }
-                    _context.Update(Query);
+                    _context.Update(contact);
                     // If the record is found but no "file" key is present, the update may write
                     // nothing. In that case the count is zero and the not-updated message is set.
                     if (Convert.ToBoolean(_context.SaveChanges()))
